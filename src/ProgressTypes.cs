@@ -1,0 +1,13 @@
+namespace TaltaBex
+{
+	/// <summary>
+	/// The document operation that reports progress.
+	/// </summary>
+	public enum ProgressTypes
+	{
+		Load,
+		Save,
+		SaveBackup,
+		Merge
+	}
+}
