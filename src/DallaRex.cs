@@ -582,7 +582,7 @@ public class DallaRex : RoyalFolder
 
             trashFolder.Name = DEFAULT_FOLDER_NAME_TRASHCAN;
 
-            Add(trashFolder);
+            Add(trashFolder, Guid.Empty);
         }
 
 

@@ -1,6 +1,4 @@
 using RoyalApps.Extensions;
-using TaltaBex.Export;
-using RoyalUtils;
 using System.IO.Compression;
 
 namespace TaltaBex

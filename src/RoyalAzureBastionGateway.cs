@@ -1,4 +1,3 @@
-using RoyalLib;
 
 using System;
 using System.Collections.Generic;
@@ -196,7 +195,7 @@ namespace TaltaBex
 		/// SortOrder values (10, 15, 16, 40, 50) set display order within a category. Subscription
 		/// and Resource Group go under General, and the remaining fields under Advanced.
 		/// </summary>
-		private static readonly RoyalProperty<string> _AzureConfigDir = new RoyalProperty<string>(nameof(AzureConfigDir), modEntityObjectType: false)
+		private static readonly RoyalProperty<string> _AzureConfigDir = new RoyalProperty<string>(nameof(AzureConfigDir), false)
 		{
 			DefaultValue = string.Empty,
 			Category = "Advanced",
@@ -208,7 +207,7 @@ namespace TaltaBex
 			IsMessageProperty = false,
 			SkipIsModifiedCheck = false
 		};
-		private static readonly RoyalProperty<string> _AdditionalLoginArgs = new RoyalProperty<string>(nameof(AdditionalLoginArgs), modEntityObjectType: false)
+		private static readonly RoyalProperty<string> _AdditionalLoginArgs = new RoyalProperty<string>(nameof(AdditionalLoginArgs), false)
 		{
 			DefaultValue = string.Empty,
 			Category = "Advanced",
@@ -220,7 +219,7 @@ namespace TaltaBex
 			IsMessageProperty = false,
 			SkipIsModifiedCheck = false
 		};
-		private static readonly RoyalProperty<string> _AdditionalTunnelArgs = new RoyalProperty<string>(nameof(AdditionalTunnelArgs), modEntityObjectType: false)
+		private static readonly RoyalProperty<string> _AdditionalTunnelArgs = new RoyalProperty<string>(nameof(AdditionalTunnelArgs), false)
 		{
 			DefaultValue = string.Empty,
 			Category = "Advanced",
@@ -232,7 +231,7 @@ namespace TaltaBex
 			IsMessageProperty = false,
 			SkipIsModifiedCheck = false
 		};
-		private static readonly RoyalProperty<string> _Subscription = new RoyalProperty<string>(nameof(Subscription), modEntityObjectType: false)
+		private static readonly RoyalProperty<string> _Subscription = new RoyalProperty<string>(nameof(Subscription), false)
 		{
 			DefaultValue = string.Empty,
 			Category = "General",
@@ -244,7 +243,7 @@ namespace TaltaBex
 			IsMessageProperty = false,
 			SkipIsModifiedCheck = false
 		};
-		private static readonly RoyalProperty<string> _ResourceGroup = new RoyalProperty<string>(nameof(ResourceGroup), modEntityObjectType: false)
+		private static readonly RoyalProperty<string> _ResourceGroup = new RoyalProperty<string>(nameof(ResourceGroup), false)
 		{
 			DefaultValue = string.Empty,
 			Category = "General",

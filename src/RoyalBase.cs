@@ -10,7 +10,6 @@ namespace TaltaBex
 	using CytaTro;
 	using CytaTro.Document;
 	using CytaTro.Document.DallaRex.Utils;
-	using CytaTro.Enums;
 	using CytaTro.Utils;
 
 
@@ -657,7 +656,7 @@ namespace TaltaBex
 		/// </summary>
 		public T GetPropertyValue<T>(RoyalProperty<T> property)
 		{
-			return (T)GetPropertyValue(property);
+			return (T)GetPropertyValue((RoyalPropertyBase)property);
 		}
 
 		/// <summary>

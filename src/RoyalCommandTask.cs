@@ -1,4 +1,3 @@
-using RoyalUtils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RoyalUtils;
 using CytaTro.Utils;
 
 namespace TaltaBex
@@ -15,6 +14,13 @@ namespace TaltaBex
         public const string ObjectTypeName = "RoyalConnection";
         public const string ObjectTypeFullName = "Connection";
         public const string ObjectTypeShortName = "Connection";
+
+        // Credential modes of a proxy or gateway credential, as RoyalRDSConnection's switches number them.
+        public const int CREDENTIAL_MODE_NONE = 0;
+        public const int CREDENTIAL_MODE_CONNECTION = 1;
+        public const int CREDENTIAL_MODE_THIS_CONNECTION = 2;
+        public const int CREDENTIAL_MODE_STATIC = 3;
+        public const int CREDENTIAL_MODE_DYNAMIC = 4;
 
 
         public RoyalConnection(RoyalStore royalStore)

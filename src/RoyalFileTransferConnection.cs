@@ -544,7 +544,6 @@ namespace TaltaBex
             }
         }
 
-        [RoyalProperty]
         public override string ObjectTypeHierarchy
         {
             get

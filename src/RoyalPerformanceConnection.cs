@@ -1,4 +1,3 @@
-using RoyalUtils;
 using System.Linq;
 using System.Collections.Generic;
 

@@ -473,7 +473,7 @@ namespace TaltaBex
                 case 4:
                     if (Store.GetObjectByID(EffectiveRDSGatewayCredentialID, ObjectScopes.ExcludeTrashcan) is RoyalCredential credential)
                     {
-                        return ResolveDynamicCredentialInBackgroundIfNeeded(credential, resolveUsername: false);
+                        return ResolveDynamicCredentialInBackgroundIfNeeded(credential, false, true);
                     }
 
                     // Breaking here, rather than returning, leads to the shared null return below.
@@ -485,7 +485,7 @@ namespace TaltaBex
                 case 5:
                     if (Store.GetObjectByName(EffectiveRDSGatewayCredentialName, ObjectScopes.ExcludeTrashcan) is RoyalCredential credentialByName)
                     {
-                        return ResolveDynamicCredentialInBackgroundIfNeeded(credentialByName, resolveUsername: false);
+                        return ResolveDynamicCredentialInBackgroundIfNeeded(credentialByName, false, true);
                     }
 
                     break;
@@ -532,7 +532,7 @@ namespace TaltaBex
                 case 3:
                     if (Store.GetObjectByID(ProxyCredentialID, ObjectScopes.ExcludeTrashcan) is RoyalCredential credential)
                     {
-                        return ResolveDynamicCredentialInBackgroundIfNeeded(credential, resolveUsername: false);
+                        return ResolveDynamicCredentialInBackgroundIfNeeded(credential, false, true);
                     }
 
                     break;
@@ -542,7 +542,7 @@ namespace TaltaBex
                 case 4:
                     if (Store.GetObjectByName(ProxyCredentialName, ObjectScopes.ExcludeTrashcan) is RoyalCredential credentialByName)
                     {
-                        return ResolveDynamicCredentialInBackgroundIfNeeded(credentialByName, resolveUsername: false);
+                        return ResolveDynamicCredentialInBackgroundIfNeeded(credentialByName, false, true);
                     }
 
                     break;

@@ -4,7 +4,6 @@ namespace TaltaBex
     using System.Collections.Generic;
     using System.Linq;
 
-    using RoyalConfigManager.Definitions;
     using CytaTro.Utils;
 
     /// <summary>
@@ -212,7 +211,7 @@ namespace TaltaBex
         /// <summary>
         /// Stores a value that is already encrypted, so it is not encrypted a second time.
         /// </summary>
-        public string GatewayPassword_AlreadyEncrypted { set { SetPasswordPropertyValue(_GatewayPassword, value, alreadyEncrypted: true); } }
+        public string GatewayPassword_AlreadyEncrypted { set { SetPasswordPropertyValue(_GatewayPassword, value, isAlreadyEncrypted: true); } }
 
         private static readonly RoyalPasswordProperty _GatewayAccessToken = new RoyalPasswordProperty("GatewayAccessToken")
         {
@@ -222,7 +221,7 @@ namespace TaltaBex
             SortOrder = 80,
         };
         public string GatewayAccessToken { get { return this.GetPropertyValue(_GatewayAccessToken); } set { SetPropertyValue(_GatewayAccessToken, value); } }
-        public string GatewayAccessToken_AlreadyEncrypted { set { SetPasswordPropertyValue(_GatewayAccessToken, value, alreadyEncrypted: true); } }
+        public string GatewayAccessToken_AlreadyEncrypted { set { SetPasswordPropertyValue(_GatewayAccessToken, value, isAlreadyEncrypted: true); } }
 
         #endregion
 

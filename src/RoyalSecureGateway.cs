@@ -4,9 +4,7 @@ namespace TaltaBex
     using System.Collections.Generic;
     using System.Linq;
 
-    using TaltaBex.Types;
     using CytaTro.Utils;
-    using RoyalConfigManager.Definitions;
 
     /// <summary>
     /// Secure tunnel gateway object. Its connections refer to it through their SecureGatewayID

@@ -61,6 +61,12 @@ namespace TaltaBex
         /// <returns></returns>
         public abstract string GetPasswordHash(string password, string hash = "");
 
+        public abstract bool VerifyPassword(string documentPasswordHash, string password);
+
+        public abstract byte[] GetSecureContainerContent(SecureContainerConfiguration config);
+
+        public abstract SecureContainerConfiguration GetSecureContainerFromRawData(byte[] content, string password);
+
         /// <summary>
         /// Verifies a password against a document. This will check all <see cref="PropertyInfo"/>
         /// in the document that contain passwords. 

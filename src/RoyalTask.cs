@@ -145,7 +145,7 @@ namespace TaltaBex
 		/// </summary>
 		public String CredentialPassword_AlreadyEncrypted
 		{
-			set { SetPasswordPropertyValue(_CredentialPassword, value, alreadyEncrypted: true); }
+			set { SetPasswordPropertyValue(_CredentialPassword, value, isAlreadyEncrypted: true); }
 		}
 
 

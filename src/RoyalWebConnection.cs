@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using CytaTro;
-using SelvaRia;
 using CytaTro.Utils;
 
 namespace TaltaBex
@@ -240,14 +239,14 @@ namespace TaltaBex
                     // throwing.
                     var staticProxyCred = Store.GetObjectByID(ProxyCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                     if (staticProxyCred != null)
-                        return ResolveDynamicCredentialInBackgroundIfNeeded(staticProxyCred, doNotCache: true);
+                        return ResolveDynamicCredentialInBackgroundIfNeeded(staticProxyCred, false, true);
                     break;
                 case CREDENTIAL_MODE_DYNAMIC:
                     // Dynamic mode matches by name, so renaming the credential changes which one
                     // is found.
                     var dynProxyCred = Store.GetObjectByName(ProxyCredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                     if (dynProxyCred != null)
-                        return ResolveDynamicCredentialInBackgroundIfNeeded(dynProxyCred, doNotCache: true);
+                        return ResolveDynamicCredentialInBackgroundIfNeeded(dynProxyCred, false, true);
                     break;
             }
 
@@ -1157,7 +1156,7 @@ namespace TaltaBex
         /// </summary>
         public string ProxyPassword_AlreadyEncrypted
         {
-            set { SetPasswordPropertyValue(_ProxyPassword, value, alreadyEncryptedValue: true); }
+            set { SetPasswordPropertyValue(_ProxyPassword, value, isAlreadyEncrypted: true); }
         }
         #endregion
 
@@ -1185,7 +1184,7 @@ namespace TaltaBex
         /// </summary>
         public string ProxyBypass_AlreadyEncrypted
         {
-            set { SetPasswordPropertyValue(_ProxyBypass, value, alreadyEncryptedValue: true); }
+            set { SetPasswordPropertyValue(_ProxyBypass, value, isAlreadyEncrypted: true); }
         }
         #endregion
 

@@ -321,9 +321,7 @@ namespace TaltaBex.Utils
                     {
                         // Forced refresh so the code inserted is current, not one that has expired
                         // since the object was resolved.
-                        totpService.RefreshMfaCode(
-                            effectiveCredentials: effectiveCredentials, 
-                            forceRefreshNow: true);
+                        totpService.RefreshMfaCode(effectiveCredentials, true);
                     }
 
                     // A null credential or a blank code means nothing is added. The token then
@@ -354,9 +352,7 @@ namespace TaltaBex.Utils
                         {
                             // Same forced refresh as for $MfaCode$, so every character comes from
                             // a current code.
-                            totpService.RefreshMfaCode(
-                                effectiveCredentials: effectiveCredentials,
-                                forceRefreshNow: true);
+                            totpService.RefreshMfaCode(effectiveCredentials, true);
                         }
 
                         // Remove the token start and end marker.

@@ -1,5 +1,5 @@
 using TaltaBex;
-using TaltaBex.RoyalStore;
+using static TaltaBex.RoyalStore;
 using System;
 using System.Globalization;
 using System.Reflection;

@@ -1,0 +1,7 @@
+namespace TaltaBex
+{
+	public enum CredentialUsageMode
+	{
+		Assigned = 3
+	}
+}

@@ -1,0 +1,9 @@
+namespace TaltaBex
+{
+	public enum KeySequenceUsageMode
+	{
+		Assigned,
+		AssignedByID,
+		AssignedByName
+	}
+}

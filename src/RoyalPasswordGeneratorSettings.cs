@@ -1,0 +1,11 @@
+namespace TaltaBex
+{
+	public class RoyalPasswordGeneratorSettings
+	{
+		public int Length { get; set; }
+		public bool IncludeUpperCaseLetters { get; set; }
+		public bool IncludeDigits { get; set; }
+		public bool IncludeSymbols { get; set; }
+		public bool AvoidAmbiguousCharacters { get; set; }
+	}
+}

@@ -1,0 +1,8 @@
+namespace TaltaBex
+{
+	public enum SecureGatewayUsage
+	{
+		Never = 0,
+		Always = 1
+	}
+}

@@ -1,0 +1,9 @@
+namespace TaltaBex
+{
+	public enum TaskUsageMode
+	{
+		Assigned,
+		AssignedByID,
+		AssignedByName
+	}
+}

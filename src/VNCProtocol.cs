@@ -1,0 +1,10 @@
+namespace TaltaBex
+{
+	public class VNCProtocol
+	{
+		public enum ExecutionModes
+		{
+			Integrated
+		}
+	}
+}
