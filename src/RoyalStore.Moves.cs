@@ -23,7 +23,8 @@ namespace TaltaBex
 
         /// <summary>
         /// Takes the object (with its children) from its parent, which raises the deleted event,
-        /// and puts it into the target folder after or before the anchor; the cache entries stay.
+        /// and puts it into the target folder after or before the anchor (back into its old place if
+        /// the licence check refuses); the cache entries stay.
         /// Into another document the objects get new IDs, the old ones go to the source
         /// document's deleted-object history, and with fixReferenceIds the references to them in
         /// objectReferences (all objects of the open documents when null) are rewritten;
@@ -36,8 +37,19 @@ namespace TaltaBex
             var sourceDocument = royalObject.GetDocument();
 
             Logger?.Scope("Store").WithRoyalObject(royalObject).WithDetails(string.Format("Folder: {0} ({1})", targetFolder.ID, targetFolder.Name)).LogTrace("Move object");
-            royalObject.GetParent().RemoveForMove(royalObject, skipResort);
-            targetFolder.AddInternal(true, royalObject, insertAfterId, insertBeforeId, raiseLicenseCheck, skipResort);
+            var sourceFolder = royalObject.GetParent();
+            var positionNr = royalObject.PositionNr;
+            sourceFolder.RemoveForMove(royalObject, skipResort);
+            try
+            {
+                targetFolder.AddInternal(true, royalObject, insertAfterId, insertBeforeId, raiseLicenseCheck, skipResort);
+            }
+            catch
+            {
+                // A move refused by the licence check puts the object back in its slot.
+                sourceFolder.AddInternal(true, royalObject, positionNr - 1, false);
+                throw;
+            }
 
             if (sourceDocument != null && sourceDocument != targetFolder.GetDocument())
             {

@@ -60,6 +60,24 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
+        public void AMoveRefusedByTheLicenceCheckLeavesTheObjectInItsPlace()
+        {
+            var store = NewStore();
+            var document = store.CreateNewDallaRex();
+            var a = Add<RoyalFolder>(store, document, RoyalFolder.ObjectTypeName, "A");
+            var b = Add<RoyalFolder>(store, document, RoyalFolder.ObjectTypeName, "B");
+            Add<RoyalCredential>(store, a, RoyalCredential.ObjectTypeName, "x");
+            var y = Add<RoyalCredential>(store, a, RoyalCredential.ObjectTypeName, "y");
+            Add<RoyalCredential>(store, a, RoyalCredential.ObjectTypeName, "z");
+            store.LicenseCheck += (s, e) => e.Cancel = e.RoyalObject.ParentID == b.ID;
+
+            Assert.Throws<Exception>(() => b.Add(y, Guid.Empty));
+            Assert.Equal(new[] { "x", "y", "z" }, Names(a));
+            Assert.Equal(4, y.PositionNr);
+            Assert.Same(a, y.GetParent());
+        }
+
+        [Fact]
         public void MoveToAnotherDocumentGivesNewIDsRecordsOldOnesAndFixesReferences()
         {
             var store = NewStore();
