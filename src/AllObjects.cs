@@ -370,12 +370,18 @@ namespace TaltaBex
                 throw new DallaRexPasswordMismatchException();
             }
 
-            // Handlers may cancel, and must fill e.ContainerConfig before this method reads it.
+            // Handlers may cancel, and fill e.ContainerConfig through e.VerifyPassword.
             e.RoyalStore.RaiseDocumentLoading(e);
             if (e.Cancel)
             {
                 // Null, not an exception, signals a cancelled load.
                 return null;
+            }
+            // Nobody proved a password: a container saved without one opens with the empty
+            // password; a protected one is a password mismatch, anything else is not a container.
+            if (e.ContainerConfig == null && !e.VerifyPassword(string.Empty))
+            {
+                throw e.LastException is System.Security.Cryptography.CryptographicException ? new DallaRexPasswordMismatchException() : e.LastException;
             }
             sc = e.ContainerConfig;
             byte[] ZipData = null;
@@ -613,7 +619,7 @@ namespace TaltaBex
         /// <returns></returns>
         public static byte[] GetRtszXmlFromDocument(DallaRex document, ProgressTypes progressType, bool noProgress = false)
         {
-            // progressType and noProgress are accepted but not used in this method.
+            // noProgress is accepted but not used in this method.
             byte[] xmlToReturn = null;
             using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
             {
@@ -622,7 +628,7 @@ namespace TaltaBex
                     // Create the root element
                     writer.WriteStartElement(RTSZDOCUMENT);
                     // write the document content
-                    document.SaveRtsz(writer, new RoyalEventArgs(null));
+                    document.SaveRtsz(writer, new RoyalEventArgs(null) { ProgressType = progressType });
 
                     // end the root element
                     writer.WriteEndElement();

@@ -4,8 +4,36 @@ using Xunit;
 
 namespace TaltaBex.Tests
 {
-    public class DocumentTests
+    public class DocumentTests : IDisposable
     {
+        private readonly string _folder = Directory.CreateTempSubdirectory("taltabex").FullName;
+
+        public void Dispose() => Directory.Delete(_folder, true);
+
+        private string FileName(string name = "doc.rtsz") => Path.Combine(_folder, name);
+
+        /// <summary>
+        /// A saved document: folders two deep with a credential and a connection, in the given
+        /// encryption mode and password.
+        /// </summary>
+        private (RoyalStore, DallaRex) SaveNestedDocument(int encryptionMode, string password)
+        {
+            var (store, document, _) = NewDocument(password);
+            store.Options.AutoBackupFile = false;
+            var folder = StoreTests.Add<RoyalFolder>(store, document, RoyalFolder.ObjectTypeName, "Servers");
+            var subFolder = StoreTests.Add<RoyalFolder>(store, folder, RoyalFolder.ObjectTypeName, "Web");
+            var credential = StoreTests.Add<RoyalCredential>(store, subFolder, RoyalCredential.ObjectTypeName, "Web admin");
+            credential.UserName = @"CORP\web";
+            credential.Password = "p@ss";
+            var connection = StoreTests.Add<RoyalRDSConnection>(store, subFolder, RoyalRDSConnection.ObjectTypeName, "Web01");
+            connection.URI = "web01.corp.example";
+            connection.AssignObject(credential);
+            StoreTests.Add<RoyalFolder>(store, folder, RoyalFolder.ObjectTypeName, "Empty");
+            document.ChangeEncryptionMode(encryptionMode);
+            store.SaveDallaRex(document, FileName());
+            return (store, document);
+        }
+
         private static (RoyalStore, DallaRex, RoyalCredential) NewDocument(string password = "")
         {
             var store = StoreTests.NewStore();
@@ -102,6 +130,148 @@ namespace TaltaBex.Tests
             Assert.Equal(new byte[] { 1, 2, 3 }, security.GetSecureContainerFromRawData(content, "pw").ContainerItems.Single().ItemContent);
             Assert.ThrowsAny<CryptographicException>(() => security.GetSecureContainerFromRawData(content, "other"));
             Assert.ThrowsAny<CryptographicException>(() => security.GetSecureContainerFromRawData(content, ""));
+        }
+
+        [Theory]
+        [InlineData(DocumentEncryptionModes.Legacy, "")]
+        [InlineData(DocumentEncryptionModes.Xml, "pw")]
+        [InlineData(DocumentEncryptionModes.Rtsz, "pw")]
+        public void J5_ASavedDocumentOpensInANewStoreWithItsTreePropertiesAndPasswords(int encryptionMode, string password)
+        {
+            var (store, document) = SaveNestedDocument(encryptionMode, password);
+            Assert.False(document.IsModified());
+            var content = File.ReadAllText(FileName());
+            Assert.Equal(encryptionMode == DocumentEncryptionModes.Rtsz, !content.Contains("web01.corp.example"));
+            Assert.DoesNotContain("p@ss", content);
+
+            var newStore = StoreTests.NewStore();
+            var progress = new List<(ProgressTypes, ProgressStates)>();
+            newStore.DocumentProgress += (s, e) => progress.Add((e.ProgressType, e.ProgressState));
+            var opened = newStore.OpenDallaRex(FileName(), password);
+
+            Assert.Contains(opened, newStore.DallaRexs);
+            Assert.Equal(encryptionMode, opened.EncryptionMode);
+            Assert.False(opened.IsModified());
+            Assert.Equal(new[] { (ProgressTypes.Load, ProgressStates.Show), (ProgressTypes.Load, ProgressStates.Hide) }, new[] { progress[0], progress[^1] });
+            var objects = document.GetChildren(true, ObjectScopes.IncludeTrashcan).Prepend(document).ToList();
+            Assert.Equal(objects.Count, opened.GetChildren(true, ObjectScopes.IncludeTrashcan).Count + 1);
+            foreach (var royalObject in objects)
+            {
+                var loaded = newStore.GetObjectByID(royalObject.ID, ObjectScopes.IncludeTrashcan);
+                Assert.Equal(royalObject.GetPath("/"), loaded.GetPath("/"));
+                Assert.Equal(royalObject.PositionNr, loaded.PositionNr);
+                foreach (var key in royalObject.KeyValueStoreGetKeys().Where(k => royalObject.KeyValueStoreGet(k) != ""))
+                {
+                    Assert.Equal(royalObject.KeyValueStoreGet(key), loaded.KeyValueStoreGet(key));
+                }
+            }
+
+            Assert.Equal(document.Trashcan.ID, Assert.Single(opened.GetChildren(false, ObjectScopes.IncludeTrashcan).OfType<RoyalTrash>()).ID);
+            Assert.Equal("p@ss", ((RoyalCredential)newStore.GetObjectByName("Web admin")).Password);
+            Assert.Equal("s3cret", ((RoyalCredential)newStore.GetObjectByName("Admin")).Password);
+            Assert.Equal(password != "", opened.VerifyPassword(password));
+
+            newStore.CloseDallaRex(opened);
+            Assert.DoesNotContain(opened, newStore.DallaRexs);
+            Assert.Null(newStore.GetObjectByName("Web admin"));
+        }
+
+        [Fact]
+        public void SaveReportsProgressAndKeepsBackupGenerationsAndAFailedBackupDoesNotStopIt()
+        {
+            var (store, document) = SaveNestedDocument(DocumentEncryptionModes.Xml, "");
+            var progress = new List<(ProgressTypes, ProgressStates)>();
+            store.DocumentProgress += (s, e) => progress.Add((e.ProgressType, e.ProgressState));
+            store.Options.AutoBackupFile = true;
+            store.Options.AutoBackupPath = _folder;
+            store.Options.AutoBackupGen = 2;
+            var first = File.ReadAllBytes(FileName());
+            document.Name = "Second";
+            Assert.True(document.IsModified());
+            Assert.Null(store.SaveDallaRex(document).BackupFileException);
+            var second = File.ReadAllBytes(FileName());
+            store.SaveDallaRex(document);
+
+            Assert.Equal(second, File.ReadAllBytes(FileName("doc.rtsz.1.backup")));
+            Assert.Equal(first, File.ReadAllBytes(FileName("doc.rtsz.2.backup")));
+            Assert.False(File.Exists(FileName("doc.rtsz.3.backup")));
+            Assert.False(document.IsModified());
+            Assert.Contains((ProgressTypes.SaveBackup, ProgressStates.Progress), progress);
+            Assert.Contains((ProgressTypes.Save, ProgressStates.Progress), progress);
+            Assert.Equal((ProgressTypes.Save, ProgressStates.Hide), progress[^1]);
+
+            store.Options.AutoBackupPath = Path.Combine(_folder, "missing");
+            document.Name = "Third";
+            Assert.IsType<DirectoryNotFoundException>(store.SaveDallaRex(document).BackupFileException);
+            Assert.Equal("Third", StoreTests.NewStore().OpenDallaRex(FileName()).Name);
+        }
+
+        [Fact]
+        public void J6_AProtectedDocumentOpensWithTheRightPasswordOrOneProvenByTheLoadingHandler()
+        {
+            foreach (var mode in new[] { DocumentEncryptionModes.Rtsz, DocumentEncryptionModes.Xml })
+            {
+                SaveNestedDocument(mode, "pw");
+                Assert.Throws<DallaRexPasswordMismatchException>(() => StoreTests.NewStore().OpenDallaRex(FileName(), "wrong"));
+                Assert.Throws<DallaRexPasswordMismatchException>(() => StoreTests.NewStore().OpenDallaRex(FileName()));
+
+                var store = StoreTests.NewStore();
+                var tries = new List<bool>();
+                store.DocumentLoading += (s, e) => tries.AddRange(new[] { e.VerifyPassword("wrong"), e.VerifyPassword("pw") });
+                var opened = store.OpenDallaRex(FileName());
+                Assert.Equal(new[] { false, true }, tries);
+                Assert.Equal("p@ss", ((RoyalCredential)store.GetObjectByName("Web admin")).Password);
+                Assert.Equal("pw", opened.Password);
+                Assert.Single(store.DallaRexs, d => d.Name == "Doc");
+
+                var cancelling = StoreTests.NewStore();
+                cancelling.DocumentLoading += (s, e) => e.Cancel = true;
+                Assert.Null(cancelling.OpenDallaRex(FileName()));
+                Assert.Null(cancelling.GetObjectByName("Web admin"));
+            }
+
+            // The container of a document whose password was taken away opens without a handler.
+            var (_, document) = SaveNestedDocument(DocumentEncryptionModes.Rtsz, "pw");
+            document.Password = "";
+            document.ReEncryptPasswords();
+            document.Store.SaveDallaRex(document);
+            var newStore = StoreTests.NewStore();
+            newStore.OpenDallaRex(FileName());
+            Assert.Equal("p@ss", ((RoyalCredential)newStore.GetObjectByName("Web admin")).Password);
+        }
+
+        [Fact]
+        public void OpeningFailsForAMissingFileAnUnknownFormatAndUnansweredDuplicates()
+        {
+            var (store, document) = SaveNestedDocument(DocumentEncryptionModes.Xml, "");
+            Assert.Throws<FileNotFoundException>(() => store.OpenDallaRex(FileName("missing.rtsz")));
+            File.WriteAllText(FileName("other.rtsz"), "<Other />");
+            Assert.ThrowsAny<Exception>(() => store.OpenDallaRex(FileName("other.rtsz")));
+            File.WriteAllBytes(FileName("other.rtsz"), new byte[] { 1, 2, 3 });
+            Assert.IsType<InvalidDataException>(Assert.ThrowsAny<Exception>(() => store.OpenDallaRex(FileName("other.rtsz"))).InnerException);
+
+            DallaRex alreadyOpened = null;
+            store.DallaRexAlreadyOpened += (s, e) => alreadyOpened = e.Document;
+            Assert.Same(document, store.OpenDallaRex(FileName()));
+            Assert.Same(document, alreadyOpened);
+
+            File.Copy(FileName(), FileName("copy.rtsz"));
+            var count = store.GetObjectList<RoyalBase>(ObjectScopes.IncludeTrashcan).Count();
+            Assert.Throws<DallaRexDuplicateObjectException>(() => store.OpenDallaRex(FileName("copy.rtsz")));
+            Assert.Equal(count, store.GetObjectList<RoyalBase>(ObjectScopes.IncludeTrashcan).Count());
+
+            var asked = new List<string>();
+            store.DuplicateObject += (s, e) =>
+            {
+                asked.Add(e.ObjectName);
+                e.UserAction = RoyalDuplicateObjectEventArgs.UserActions.FixObjectId;
+                e.ApplyToAll = e.ObjectName == "Admin";
+            };
+            var copy = store.OpenDallaRex(FileName("copy.rtsz"));
+            Assert.Equal(new[] { "Doc", "Trashcan", "Admin" }, asked);
+            Assert.NotEqual(document.ID, copy.ID);
+            Assert.Equal(document.GetChildren(true).Select(o => o.GetPath("/")), copy.GetChildren(true).Select(o => o.GetPath("/")));
+            Assert.Empty(copy.GetChildren(true).Select(o => o.ID).Intersect(document.GetAllObjectIDs()));
         }
     }
 }
