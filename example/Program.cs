@@ -1,7 +1,15 @@
 using TaltaBex;
 
 // A caller's view: one store, a document with a folder, a credential and an RDP connection that
-// uses the credential, then the tree with paths and the connection's properties.
+// uses the credential, saved with a document password to the file named on the command line and
+// opened again in a new store; then the tree with paths, the connection's properties and the
+// decrypted password of its credential.
+if (args.Length != 1)
+{
+    Console.Error.WriteLine("usage: dotnet run --project example -- <file.rtsz>");
+    return 1;
+}
+
 var store = new RoyalStore(new RoyalFileOperationsProviderDotNet());
 var document = store.CreateNewDallaRex("Example");
 
@@ -13,6 +21,7 @@ var credential = (RoyalCredential)store.CreateNewRoyalObjectByName(RoyalCredenti
 credential.Name = "Admin";
 credential.UserName = @"CORP\admin";
 folder.Add(credential, Guid.Empty);
+credential.Password = "Adm1n-Pa55";
 
 var connection = (RoyalRDSConnection)store.CreateNewRoyalObjectByName(RoyalRDSConnection.ObjectTypeName);
 connection.Name = "Web server";
@@ -20,12 +29,24 @@ connection.URI = "web01.corp.example";
 connection.AssignObject(credential);
 folder.Add(connection, credential.ID);
 
-foreach (var royalObject in document.GetChildren(true))
+document.Password = "document password";
+document.ReEncryptPasswords();
+document.ChangeEncryptionMode(DocumentEncryptionModes.Rtsz);
+store.SaveDallaRex(document, args[0]);
+
+var newStore = new RoyalStore(new RoyalFileOperationsProviderDotNet());
+var opened = newStore.OpenDallaRex(args[0], "document password");
+var openedConnection = (RoyalRDSConnection)newStore.GetObjectByID(connection.ID);
+
+foreach (var royalObject in opened.GetChildren(true))
 {
     Console.WriteLine($"{royalObject.GetPath("/")} [{royalObject.ObjectTypeShort}]");
 }
 
 foreach (var name in new[] { "URI", "CredentialMode", "CredentialId", "PositionNr" })
 {
-    Console.WriteLine($"{name} = {connection.GetPropertyValueByName(name)}");
+    Console.WriteLine($"{name} = {openedConnection.GetPropertyValueByName(name)}");
 }
+
+Console.WriteLine($"Password = {((RoyalCredential)newStore.GetObjectByID(openedConnection.CredentialId)).Password}");
+return 0;

@@ -109,6 +109,39 @@ namespace TaltaBex.Tests
 
             document.LockdownPassword = "lock";
             Assert.False(document.IsCurrentlyLockedDown());
+
+            store.SaveDallaRex(document, FileName());
+            var newStore = StoreTests.NewStore();
+            var opened = newStore.OpenDallaRex(FileName());
+            Assert.True(opened.IsCurrentlyLockedDown());
+            Assert.True(newStore.SecurityFeatureEnabled(opened, SecurityFeatures.LockdownReadOnlyEnabled));
+            Assert.True(opened.VerifyLockdownPassword("lock"));
+        }
+
+        [Fact]
+        public void J8_FavoritesAndExpandedFoldersLiveInTheUserConfiguration()
+        {
+            var (store, document, credential) = NewDocument();
+            var folder = StoreTests.Add<RoyalFolder>(store, document, RoyalFolder.ObjectTypeName, "Servers");
+            document.StoreFavoritesInUserConfig = true;
+            document.StoreFolderExpandStateInUserConfig = true;
+            var configuration = new DallaRexUserConfiguration();
+            document.UserConfiguration = configuration;
+            credential.Favorite = true;
+            folder.IsExpanded = true;
+            Assert.True(configuration.IsFavorite(credential.ID));
+            Assert.True(configuration.IsFolderExpanded(folder.ID));
+
+            store.SaveDallaRex(document, FileName());
+            var newStore = StoreTests.NewStore();
+            var opened = newStore.OpenDallaRex(FileName());
+            var openedCredential = newStore.GetObjectByID(credential.ID);
+            var openedFolder = (RoyalFolder)newStore.GetObjectByID(folder.ID);
+            Assert.False(openedCredential.Favorite);
+            Assert.False(openedFolder.IsExpanded);
+            opened.UserConfiguration = configuration;
+            Assert.True(openedCredential.Favorite);
+            Assert.True(openedFolder.IsExpanded);
         }
 
         [Fact]
