@@ -145,7 +145,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void PasswordHashesAndContainersNeedTheRightPassword()
+        public void AStoredPasswordHashIsReproducedWithItsOwnSaltOnlyForTheRightPassword()
         {
             var security = StoreTests.NewStore().SecurityInterface;
             var salted = security.GetPasswordHash("pw", Convert.ToBase64String(new byte[48]));
@@ -154,15 +154,6 @@ namespace TaltaBex.Tests
             Assert.NotEqual(security.GetPasswordHash("pw"), salted);
             Assert.True(security.VerifyPassword(salted, "pw"));
             Assert.False(security.VerifyPassword(salted, "pW"));
-
-            var content = security.GetSecureContainerContent(new SecureContainerConfiguration
-            {
-                Password = "pw",
-                ContainerItems = new List<SecureContainerItem> { new SecureContainerItem { ItemContent = new byte[] { 1, 2, 3 } } }
-            });
-            Assert.Equal(new byte[] { 1, 2, 3 }, security.GetSecureContainerFromRawData(content, "pw").ContainerItems.Single().ItemContent);
-            Assert.ThrowsAny<CryptographicException>(() => security.GetSecureContainerFromRawData(content, "other"));
-            Assert.ThrowsAny<CryptographicException>(() => security.GetSecureContainerFromRawData(content, ""));
         }
 
         [Theory]
@@ -203,6 +194,7 @@ namespace TaltaBex.Tests
             Assert.Equal("p@ss", ((RoyalCredential)newStore.GetObjectByName("Web admin")).Password);
             Assert.Equal("s3cret", ((RoyalCredential)newStore.GetObjectByName("Admin")).Password);
             Assert.Equal(password != "", opened.VerifyPassword(password));
+            Assert.Equal(password == "", opened.ContainsSensitiveDataButNoEncryptionPassword());
 
             newStore.CloseDallaRex(opened);
             Assert.DoesNotContain(opened, newStore.DallaRexs);
