@@ -181,6 +181,16 @@ namespace TaltaBex.Tests
             remote.FileName = $"server:{Guid.NewGuid()}|Gone";
             Assert.Null(remote.GetManagementEndpointFromFileName());
             Assert.Empty(endpoint.GetDallaRexs());
+
+            var sub = Add<RoyalFolder>(store, reloads, RoyalFolder.ObjectTypeName, "Sub");
+            var inner = Add<RoyalSSHConnection>(store, sub, RoyalSSHConnection.ObjectTypeName, "Inner");
+            var deleted = new List<RoyalBase>();
+            store.ObjectDeleted += (s, e) => deleted.Add(e.RoyalObject);
+            reloads.ClearDynamicFolder();
+            Assert.Equal(new RoyalBase[] { sub }, deleted);
+            Assert.Empty(reloads.GetChildren(true, ObjectScopes.IncludeTrashcan));
+            Assert.Null(store.GetObjectByID(inner.ID, ObjectScopes.IncludeTrashcan));
+            Assert.False(local.IsObjectIdInDeletedHistory(sub.ID));
         }
     }
 }
