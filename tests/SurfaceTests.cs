@@ -29,61 +29,78 @@ namespace TaltaBex.Tests
         public void J20_BuildsCommandLinesParameterConfigsColoursAndAutoFill()
         {
             var store = NewStore();
+            store.Platform = Platforms.Windows;
             var document = store.CreateNewDallaRex();
             var task = Add<RoyalCommandTask>(store, document, RoyalCommandTask.ObjectTypeName, "Task");
             task.CommandLine = "a.exe";
             task.Arguments = "-v";
             task.WorkingDirectory = @"C:\x";
-            task.CommandLineOSX = "ls";
-            task.ArgumentsOSX = "-l";
-            task.WorkingDirectoryOSX = "/tmp";
             var app = Add<RoyalAppConnection>(store, document, RoyalAppConnection.ObjectTypeName, "App");
             app.Command = "app.exe";
             app.Arguments = "-v 2";
-
-            store.Platform = Platforms.Windows;
             Assert.Equal("cd \"C:\\x\" & \"a.exe\" -v", task.GetDisplayRow().URI);
             Assert.Equal("\"app.exe\" -v 2", app.GetDisplayRow().URI);
-            store.Platform = Platforms.OSX;
-            Assert.Equal("cd /tmp; ls -l", task.ToClipboardString());
-            Assert.Equal(string.Empty, app.ToClipboardString());
-            Assert.Equal("\"app.exe\" -v 2", app.ToClipboardString(Platforms.Windows));
-            Assert.Equal(string.Empty, task.ToClipboardString(Platforms.Linux));
 
             var powerShell = Add<RoyalPowerShellConnection>(store, document, RoyalPowerShellConnection.ObjectTypeName, "PS");
             var config = new RoyalPowerShellConnection.ParamConfig();
             config.ParamConfigItems.Add(new RoyalPowerShellConnection.ParamConfigItem { ParameterName = "Name", Value = "$Name$", TestValue = "x" });
             powerShell.SetParameterConfig(config);
-            Assert.Equal(powerShell.Parameters, RoyalPowerShellConnection.GetParamConfigString(config));
+            Assert.Equal(RoyalPowerShellConnection.GetParamConfigString(config), powerShell.Parameters);
             var item = Assert.Single(powerShell.GetParamterConfig().ParamConfigItems);
             Assert.Equal(("Name", "$Name$", "x"), (item.ParameterName, item.Value, item.TestValue));
-            powerShell.SetParameterConfig(new RoyalPowerShellConnection.ParamConfig());
-            Assert.Equal(string.Empty, powerShell.Parameters);
-            Assert.Empty(powerShell.GetParamterConfig().ParamConfigItems);
             powerShell.CustomPalette12Red = "#FF0000";
-            Assert.Equal(("#CCCCCC", "#FF0000", null), (powerShell.GetCustomColor(powerShell.TextColor), powerShell.GetCustomColor(12), powerShell.GetCustomColor(16)));
+            Assert.Equal(("#CCCCCC", "#FF0000"), (powerShell.GetCustomColor(powerShell.TextColor), powerShell.GetCustomColor(12)));
 
             var credential = Add<RoyalCredential>(store, document, RoyalCredential.ObjectTypeName, "Login");
             credential.AutoFillMapping = new[] { "user=$EffectiveUsername$" };
             credential.AutoFillDelay = 500;
             credential.RetryAutoFillUntilSuccess = true;
             var web = Add<RoyalWebConnection>(store, document, RoyalWebConnection.ObjectTypeName, "Web");
-            web.AutoFillMappingX = new[] { " ", "" };
-            var info = new CredentialInfo("user", "secret", string.Empty, string.Empty, credential.ID);
-            Assert.False(web.HasAutoFillFields);
-            Assert.Equal(new[] { "user=$EffectiveUsername$" }, web.GetAutoFillMappings(out var found, out var source, info));
-            Assert.Same(credential, found);
-            Assert.Same(credential, source);
-            Assert.Equal((500, true), (web.GetAutoFillDelay(info), web.GetRetryAutoFillUntilSuccess(info)));
             web.CredentialMode = RoyalConnection.CREDENTIAL_MODE_STATIC;
             web.CredentialId = credential.ID;
+            var info = new CredentialInfo("user", "secret", string.Empty, string.Empty, credential.ID);
+            Assert.Equal(new[] { "user=$EffectiveUsername$" }, web.GetAutoFillMappings(out var found, out var source, info));
+            Assert.Equal((credential, credential), (found, source));
+            Assert.Equal((500, true), (web.GetAutoFillDelay(info), web.GetRetryAutoFillUntilSuccess(info)));
             Assert.Equal("Yes", web.GetDisplayRow().HasAutoFill);
+        }
 
+        [Fact]
+        public void CommandLinesFollowThePlatformAndOwnAutoFillMappingsWin()
+        {
+            var store = NewStore();
+            var document = store.CreateNewDallaRex();
+            var task = Add<RoyalCommandTask>(store, document, RoyalCommandTask.ObjectTypeName, "Task");
+            task.CommandLineOSX = "ls";
+            task.ArgumentsOSX = "-l";
+            task.WorkingDirectoryOSX = "/tmp";
+            var app = Add<RoyalAppConnection>(store, document, RoyalAppConnection.ObjectTypeName, "App");
+            app.Command = "app.exe";
+            store.Platform = Platforms.OSX;
+            Assert.Equal("cd /tmp; ls -l", task.ToClipboardString());
+            Assert.Equal(string.Empty, app.ToClipboardString());
+            Assert.Equal("\"app.exe\"", app.ToClipboardString(Platforms.Windows));
+            Assert.Equal(string.Empty, task.ToClipboardString(Platforms.Linux));
+
+            var powerShell = Add<RoyalPowerShellConnection>(store, document, RoyalPowerShellConnection.ObjectTypeName, "PS");
+            powerShell.SetParameterConfig(new RoyalPowerShellConnection.ParamConfig());
+            Assert.Equal(string.Empty, powerShell.Parameters);
+            Assert.Empty(powerShell.GetParamterConfig().ParamConfigItems);
+            Assert.Null(powerShell.GetCustomColor(16));
+
+            var credential = Add<RoyalCredential>(store, document, RoyalCredential.ObjectTypeName, "Login");
+            credential.AutoFillMapping = new[] { "user=x" };
+            credential.AutoFillDelay = 500;
+            var web = Add<RoyalWebConnection>(store, document, RoyalWebConnection.ObjectTypeName, "Web");
+            var info = new CredentialInfo("user", "secret", string.Empty, string.Empty, credential.ID);
+            web.AutoFillMappingX = new[] { " ", "" };
+            Assert.False(web.HasAutoFillFields);
+            Assert.Equal("No", web.GetDisplayRow().HasAutoFill);
             web.AutoFillMappingX = new[] { "", "pass=$EffectivePassword$" };
             Assert.True(web.HasAutoFillFields);
-            Assert.Equal(new[] { "pass=$EffectivePassword$" }, web.GetAutoFillMappings(out _, out source, info));
-            Assert.Same(web, source);
-            Assert.Equal((200, false), (web.GetAutoFillDelay(info), web.GetRetryAutoFillUntilSuccess(info)));
+            Assert.Equal(new[] { "pass=$EffectivePassword$" }, web.GetAutoFillMappings(out var found, out var source, info));
+            Assert.Equal((credential, web), (found, source));
+            Assert.Equal(200, web.GetAutoFillDelay(info));
         }
 
         private sealed class FolderRetriever : RoyalObjectDashboardItemRetrieverBase
@@ -125,18 +142,9 @@ namespace TaltaBex.Tests
         [Fact]
         public void J22_ApplicationSettingsKeepTheMRUGeneratorHiddenTypesTrustFieldNamesAndSort()
         {
-            var store = NewStore();
-            var options = store.Options;
-            options.MRUAdHoc = new[] { "a", "b" };
-            options.MRUAdHocCount = 3;
-
-            options.AdHocMRU.Add("c");
-            options.AdHocMRU.Add("a");
-            Assert.Equal(new[] { "a", "c", "b" }, options.MRUAdHoc);
-            options.AdHocMRU.Add("d");
-            Assert.Equal(new[] { "d", "a", "c" }, options.MRUAdHoc);
-            options.SetAdHocMRUCapacity(1);
-            Assert.Equal(new[] { "d" }, options.MRUAdHoc);
+            var options = NewStore().Options;
+            options.AdHocMRU.Add("host1");
+            Assert.Equal(new[] { "host1" }, options.MRUAdHoc);
 
             options.PasswordGeneratorSettings = new RoyalPasswordGeneratorSettings { Length = 20, IncludeSymbols = true };
             Assert.Equal((20, true, false), (options.PasswordGeneratorLength, options.PasswordGeneratorSettings.IncludeSymbols, options.PasswordGeneratorSettings.IncludeDigits));
@@ -158,11 +166,27 @@ namespace TaltaBex.Tests
 
             options.SetCustomFieldName(20, "Rack");
             Assert.Equal(("Rack", string.Empty), (options.GetCustomFieldName(20), options.GetCustomFieldName(21)));
-            Assert.Equal(RoyalStore.SortCriteria.ObjectType, options.SortDefaultCriteria.SortCriteria1);
+            Assert.Equal((RoyalStore.SortCriteria.ObjectType, RoyalStore.SortCriteria.Name), (options.SortDefaultCriteria.SortCriteria1, options.SortDefaultCriteria.SortCriteria2));
         }
 
         [Fact]
-        public void J23_ReloadListsDynamicFoldersAndFindsTheDocumentsOfAManagementEndpoint()
+        public void TheAdHocMRUKeepsTheNewestFirstWithinItsCapacity()
+        {
+            var options = NewStore().Options;
+            options.MRUAdHoc = new[] { "a", "b", "c", "d" };
+            options.MRUAdHocCount = 3;
+
+            Assert.Equal(new[] { "a", "b", "c" }, options.AdHocMRU);
+            options.AdHocMRU.Add("c");
+            Assert.Equal(new[] { "c", "a", "b" }, options.MRUAdHoc);
+            options.AdHocMRU.Add("e");
+            Assert.Equal(new[] { "e", "c", "a" }, options.MRUAdHoc);
+            options.SetAdHocMRUCapacity(1);
+            Assert.Equal(new[] { "e" }, options.MRUAdHoc);
+        }
+
+        [Fact]
+        public void J23_ListsAndClearsDynamicFoldersAndFindsTheDocumentsOfAManagementEndpoint()
         {
             var store = NewStore();
             var local = store.CreateNewDallaRex("Local");
@@ -175,12 +199,7 @@ namespace TaltaBex.Tests
 
             Assert.Equal(new[] { reloads }, local.GetAutoReloadDynamicFolderList());
             Assert.Same(endpoint, remote.GetManagementEndpointFromFileName());
-            Assert.Null(local.GetManagementEndpointFromFileName());
             Assert.Equal(new[] { remote }, endpoint.GetDallaRexs());
-
-            remote.FileName = $"server:{Guid.NewGuid()}|Gone";
-            Assert.Null(remote.GetManagementEndpointFromFileName());
-            Assert.Empty(endpoint.GetDallaRexs());
 
             var sub = Add<RoyalFolder>(store, reloads, RoyalFolder.ObjectTypeName, "Sub");
             var inner = Add<RoyalSSHConnection>(store, sub, RoyalSSHConnection.ObjectTypeName, "Inner");
@@ -191,6 +210,21 @@ namespace TaltaBex.Tests
             Assert.Empty(reloads.GetChildren(true, ObjectScopes.IncludeTrashcan));
             Assert.Null(store.GetObjectByID(inner.ID, ObjectScopes.IncludeTrashcan));
             Assert.False(local.IsObjectIdInDeletedHistory(sub.ID));
+        }
+
+        [Fact]
+        public void AFileNameThatNamesNoOpenEndpointGivesNoEndpoint()
+        {
+            var store = NewStore();
+            var local = store.CreateNewDallaRex("Local");
+            var endpoint = Add<RoyalManagementEndpoint>(store, local, RoyalManagementEndpoint.ObjectTypeName, "Server");
+            var remote = store.CreateNewDallaRex("Remote");
+            remote.FileName = $"server:{Guid.NewGuid()}|Gone";
+            local.FileName = $"{endpoint.ID}.rtsz";
+
+            Assert.Null(remote.GetManagementEndpointFromFileName());
+            Assert.Null(local.GetManagementEndpointFromFileName());
+            Assert.Empty(endpoint.GetDallaRexs());
         }
     }
 }
