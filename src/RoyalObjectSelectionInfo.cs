@@ -178,10 +178,7 @@ namespace TaltaBex
                     if (AllDynamicFolders && !(obj is RoyalDynamicFolder))
                         AllDynamicFolders = false;
 
-                    // Only checked while every item so far is a folder, so
-                    // AtLeastOneImmutableFolder can stay false for folders that come after a
-                    // non-folder item.
-                    if (AllFolders && obj is RoyalFolder)
+                    if (obj is RoyalFolder)
                     {
                         if (!(obj as RoyalFolder).CanEdit ||
                             (obj as RoyalFolder).IsDynamic ||
@@ -215,9 +212,7 @@ namespace TaltaBex
                     if (!AtLeastOneObjectInTemporaryMode && obj.TemporaryMode)
                         AtLeastOneObjectInTemporaryMode = true;
 
-                    // Once one document is found this block is skipped, so only the first document
-                    // found decides AtLeastOneApplicationDocument.
-                    if (!AtLeastOneDocument && obj is DallaRex)
+                    if (obj is DallaRex)
                     {
                         AtLeastOneDocument = true;
 

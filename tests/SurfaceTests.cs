@@ -140,6 +140,32 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
+        public void ASelectionMixingDocumentsFoldersAndConnectionsIsSummarisedWhateverItsOrder()
+        {
+            var store = NewStore();
+            var document = store.CreateNewDallaRex("Doc");
+            document.LockdownPasswordHash = document.SecurityInterface.GetPasswordHash("lock");
+            document.LockdownFeatures = new Dictionary<string, string> { { nameof(SecurityFeatures.LockdownReadOnlyEnabled), "1" } };
+            var folder = Add<RoyalFolder>(store, document, RoyalFolder.ObjectTypeName, "Servers");
+            var connection = Add<RoyalSSHConnection>(store, folder, RoyalSSHConnection.ObjectTypeName, "Server");
+            connection.Connect();
+
+            var info = new RoyalObjectSelectionInfo(new List<RoyalBase> { connection, document, store.ApplicationDocument, store.AdHocFolder, folder });
+            Assert.Equal((connection, false, false, false, false), (info.FirstObject, info.IsSingleObject, info.AllSameType, info.AllConnections, info.AllFolders));
+            Assert.Equal((true, true, false, true), (info.AtLeastOneConnection, info.AtLeastOneConnectedConnection, info.AtLeastOneDisconnectedConnection, info.AllConnectionsConnected));
+            Assert.Equal((true, true, true, true), (info.AtLeastOneDocument, info.AtLeastOneApplicationDocument, info.AtLeastOneImmutableFolder, info.AtLeastOneAdHoc));
+            Assert.Equal((true, true, false), (info.AtLeastOneReadOnlyObjectOfAnyKind, info.AtLeastOneLockdownReadOnlyObject, info.AtLeastOneLockdownHidePasswordsObject));
+
+            var open = Add<RoyalToDo>(store, document, RoyalToDo.ObjectTypeName, "Open");
+            var done = Add<RoyalToDo>(store, document, RoyalToDo.ObjectTypeName, "Done");
+            done.Status = RoyalToDoStatus.CompletedStatus;
+            document.LockdownPassword = "lock";
+            info.Selection = new List<RoyalBase> { open, done };
+            Assert.Equal((true, true, false, false), (info.AllSameType, info.AtLeastOneToDo, info.AllToDosCompleted, info.NoToDosCompleted));
+            Assert.Equal((false, false, false), (info.AtLeastOneConnection, info.AtLeastOneDocument, info.AtLeastOneReadOnlyObjectOfAnyKind));
+        }
+
+        [Fact]
         public void J22_ApplicationSettingsKeepTheMRUGeneratorHiddenTypesTrustFieldNamesAndSort()
         {
             var options = NewStore().Options;
