@@ -128,6 +128,18 @@ namespace TaltaBex.Tests
             Assert.Single(document.FolderObjectsAsDisplayRowList(false));
             Assert.Equal(2, document.FolderObjectsAsDisplayRowList(true, 2).Count);
 
+            var all = Add<RoyalFolder>(store, document, RoyalFolder.ObjectTypeName, "All");
+            var objects = new[]
+            {
+                "RoyalSSHConnection", "RoyalVNCConnection", "RoyalWebConnection", "RoyalFileTransferConnection", "RoyalAppConnection",
+                "RoyalPowerShellConnection", "RoyalTeamViewerConnection", "RoyalVMwareConnection", "RoyalHyperVConnection", "RoyalProxmoxConnection",
+                "RoyalPerformanceConnection", "RoyalTerminalServicesConnection", "RoyalWindowsEventsConnection", "RoyalWindowsProcessesConnection",
+                "RoyalWindowsServicesConnection", "RoyalDynamicCredential", "RoyalCommandTask", "RoyalKeySequenceTask", "RoyalRDSGateway",
+                "RoyalSecureGateway", "RoyalAzureBastionGateway", "RoyalManagementEndpoint", "RoyalToDo", "RoyalLink", "RoyalInformation",
+                "RoyalCrashReport", "RoyalDynamicFolder", "RoyalConfigElement",
+            }.Select(typeName => Add<RoyalBase>(store, all, typeName, typeName)).ToList();
+            Assert.Equal(objects.Select(o => (o.Name, o.ObjectTypeFull)), all.FolderObjectsAsDisplayRowList(true).Select(r => (r.Name, r.ObjectType)));
+
             using var retriever = new FolderRetriever(folder) { FilterObject = connection };
             Assert.Equal(new[] { "Server", "Login" }, retriever.Retrieve().DisplayRows.Select(r => r.Name));
             var done = new TaskCompletionSource<RoyalObjectDashboardItemRetrieverEventArgs>();
@@ -137,6 +149,19 @@ namespace TaltaBex.Tests
             Assert.Equal(new[] { "Server", "Login" }, done.Task.Result.Data.DisplayRows.Select(r => r.Name));
             Assert.Same(connection, done.Task.Result.FilterObject);
             Assert.Null(done.Task.Result.Error);
+        }
+
+        [Fact]
+        public void RowListsSkipSettingsEmptyAdHocFoldersAndTheInsideOfDefaultSettings()
+        {
+            var store = NewStore();
+            var template = Add<RoyalFolder>(store, store.DefaultSettingsFolder, RoyalFolder.ObjectTypeName, "Template");
+            template.SpecialUsage = ObjectSpecialUsages.DefaultSetting;
+            Add<RoyalRDSConnection>(store, template, RoyalRDSConnection.ObjectTypeName, "Inside");
+
+            Assert.Equal(new[] { store.DefaultSettingsFolder.Name, "Template" }, store.ApplicationDocument.FolderObjectsAsDisplayRowList(true).Select(r => r.Name));
+            Add<RoyalSSHConnection>(store, store.AdHocFolder, RoyalSSHConnection.ObjectTypeName, "AdHoc");
+            Assert.Equal(new[] { store.DefaultSettingsFolder.Name, store.AdHocFolder.Name }, store.ApplicationDocument.FolderObjectsAsDisplayRowList(false).Select(r => r.Name));
         }
 
         [Fact]
