@@ -2122,16 +2122,16 @@ namespace TaltaBex
 		}
 
 		/// <summary>
-		/// Dynamic credentials are resolved inside a Task that is created but not started; the
-		/// caller must start it or awaiting it never finishes. Every other credential is returned
-		/// as a completed task.
+		/// Dynamic credentials are resolved inside a Task started on the thread pool, so the
+		/// store's resolve event is raised there. Every other credential is returned as a
+		/// completed task.
 		/// </summary>
 		internal Task<CredentialInfo> ResolveDynamicCredentialInBackgroundIfNeeded(RoyalCredential foundCredential, bool getUsernameAndConsiderOmitDomain, bool resolveDynamicCredentials)
 		{
 			var dynamicCredential = foundCredential as RoyalDynamicCredential;
 			if ((dynamicCredential != null) && resolveDynamicCredentials)
 			{
-				return new Task<CredentialInfo>(() =>
+				return Task.Run(() =>
 				{
 					var resolvedDynamicCredential = this.ResolveDynamicCredential(dynamicCredential);
 					if (getUsernameAndConsiderOmitDomain)
