@@ -1,7 +1,8 @@
 using TaltaBex;
 
 // A caller's view: one store, a document with a folder, a credential and an RDP connection that
-// uses the credential, then the tree with paths and the connection's properties.
+// uses the credential, then the tree with paths, the connection's properties, the credential it
+// resolves to and a command line with its tokens resolved.
 var store = new RoyalStore(new RoyalFileOperationsProviderDotNet());
 var document = store.CreateNewDallaRex("Example");
 
@@ -29,3 +30,8 @@ foreach (var name in new[] { "URI", "CredentialMode", "CredentialId", "PositionN
 {
     Console.WriteLine($"{name} = {connection.GetPropertyValueByName(name)}");
 }
+
+// The credential the connection resolves to, and a command line with its tokens resolved.
+var effective = connection.GetEffectiveCredential();
+Console.WriteLine($"Effective credential: {effective.Username} ({store.GetObjectByID(effective.CredentialID)?.Name})");
+Console.WriteLine(store.ReplacementTokenResolver.ResolveTokens("mstsc /v:$URI$ /user:$EffectiveUsernameWithoutDomain$ /domain:$EffectiveUserdomain$", connection));

@@ -11,6 +11,129 @@ namespace TaltaBex.Tests
             return StoreTests.Add<T>(store, folder, (string)typeof(T).GetField("ObjectTypeName").GetValue(null), name);
         }
 
+        private static void AssertCredential(CredentialInfo info, string username, string password, Guid id)
+        {
+            Assert.Equal((username, password, id, false), (info.Username, info.Password, info.CredentialID, info.Canceled));
+        }
+
+        [Fact]
+        public async Task J14_ResolvesEffectiveCredentialsOfEachKind()
+        {
+            var store = StoreTests.NewStore();
+            var top = Add<RoyalFolder>(store, store.CreateNewDallaRex(), "Top");
+            var sub = Add<RoyalFolder>(store, top, "Sub");
+            var admin = Add<RoyalCredential>(store, top, "Admin");
+            admin.UserName = @"CORP\admin";
+            admin.Password = "secret";
+            var connection = Add<RoyalRDSConnection>(store, sub, "Server");
+            connection.CredentialOmitDomain = true;
+
+            connection.CredentialMode = 2;
+            connection.CredentialUsername = @"CORP\me";
+            connection.CredentialPassword = "own";
+            AssertCredential(connection.GetEffectiveCredential(), "me", "own", Guid.Empty);
+            Assert.Equal("own", connection.EffectivePassword);
+
+            // From the parent, through two folder levels.
+            top.AssignObject(admin);
+            sub.CredentialFromParent = true;
+            connection.CredentialFromParent = true;
+            AssertCredential(connection.GetEffectiveCredential(), "admin", "secret", admin.ID);
+            Assert.Equal(("admin", "secret"), (connection.EffectiveUsername, connection.EffectivePassword));
+
+            // By name, with the tokens in the name resolved against the connection first.
+            connection.CredentialFromParent = false;
+            connection.CredentialMode = 4;
+            connection.CredentialName = "$Description$";
+            connection.Description = "Admin";
+            AssertCredential(connection.GetEffectiveCredential(), "admin", "secret", admin.ID);
+
+            var gateway = Add<RoyalRDSGateway>(store, top, "Gateway");
+            gateway.AssignObject(admin);
+            connection.GatewayMode = 1;
+            connection.RDSGatewayID = gateway.ID;
+            AssertCredential(await connection.GetEffectiveRdsGatewayCredential(null), @"CORP\admin", "secret", admin.ID);
+            connection.ProxyCredentialMode = RoyalConnection.CREDENTIAL_MODE_CONNECTION;
+            AssertCredential(await connection.GetEffectiveProxyCredential(connection.GetEffectiveCredential()), "admin", "secret", admin.ID);
+
+            var dynamicCredential = Add<RoyalDynamicCredential>(store, top, "Dynamic");
+            store.ResolveDynamicCredential += (s, e) => e.ResolvedCredential = new CredentialInfo("resolved for " + e.DynamicCredentialTargetObject.Name, "pw", "", "", e.RoyalObject.ID);
+            connection.AssignObject(dynamicCredential);
+            AssertCredential(await connection.GetEffectiveCredential(false, "", true), "resolved for Server", "pw", dynamicCredential.ID);
+
+            var web = Add<RoyalWebConnection>(store, top, "Web");
+            web.ProxyCredentialMode = RoyalConnection.CREDENTIAL_MODE_THIS_CONNECTION;
+            web.ProxyUserName = "proxy";
+            web.ProxyPassword = "proxy pw";
+            AssertCredential(await web.GetEffectiveProxyCredential(null), "proxy", "proxy pw", Guid.Empty);
+            var files = Add<RoyalFileTransferConnection>(store, top, "Files");
+            files.ProxyCredentialMode = RoyalConnection.CREDENTIAL_MODE_DYNAMIC;
+            files.ProxyCredentialName = "Admin";
+            AssertCredential(await files.GetEffectiveProxyCredential(null), @"CORP\admin", "secret", admin.ID);
+
+            var secureGateway = Add<RoyalSecureGateway>(store, top, "Secure Gateway");
+            secureGateway.AssignObject(admin);
+            AssertCredential(secureGateway.GetEffectiveCredential(), @"CORP\admin", "secret", admin.ID);
+            var endpoint = Add<RoyalManagementEndpoint>(store, top, "Endpoint");
+            endpoint.AssignObject(admin);
+            AssertCredential(endpoint.GetEffectiveCredential(), @"CORP\admin", "secret", admin.ID);
+            AssertCredential(endpoint.GetEffectiveSecureGatewayCredential(), @"CORP\admin", "secret", admin.ID);
+
+            admin.MfaConfiguration = MfaOptions.ManualEntryRequired;
+            admin.MfaProperty = MfaProperty.Password;
+            admin.PrivateKeyMode = KeyOptions.Content;
+            admin.PrivateKeyContent = new byte[] { 1, 2 };
+            var withMfa = new CredentialInfo(admin);
+            withMfa.SetMfaCode("123456", false);
+            withMfa.ApplyMfaCode(admin);
+            Assert.Equal(("secret123456", ""), (withMfa.Password, withMfa.Keyfile));
+            Assert.Equal(new byte[] { 1, 2 }, withMfa.KeyContent);
+        }
+
+        [Fact]
+        public async Task NameMatchesAndDynamicCredentialsPromptTheHost()
+        {
+            var store = StoreTests.NewStore();
+            var folder = Add<RoyalFolder>(store, store.CreateNewDallaRex(), "Folder");
+            var first = Add<RoyalCredential>(store, folder, "Shared");
+            var second = Add<RoyalCredential>(store, folder, "Shared");
+            second.UserName = "second";
+            var connection = Add<RoyalRDSConnection>(store, folder, "Server");
+            connection.CredentialMode = 4;
+            connection.CredentialName = "Shared";
+            var prompts = new List<RoyalEventArgs>();
+            store.MultipleCredentials += (s, e) =>
+            {
+                prompts.Add(e);
+                e.SelectedCredential = e.CredentialIDs.LastOrDefault();
+                (e.SelectedUsername, e.SelectedPassword) = ("typed", "typed pw");
+                e.Cancel = e.RoyalObject.Name == "Cancel";
+            };
+
+            AssertCredential(connection.GetEffectiveCredential(), "second", "", second.ID);
+            Assert.Equal(new[] { first.ID, second.ID }, prompts.Single().CredentialIDs);
+            Assert.Equal(PromptReasons.MultipleCredsFound, prompts[0].PromptReason);
+
+            connection.CredentialName = "Nobody";
+            AssertCredential(connection.GetEffectiveCredential(), "typed", "typed pw", Guid.Empty);
+            Assert.Equal(PromptReasons.NoCredFound, prompts[1].PromptReason);
+
+            first.Name = "Single";
+            AssertCredential(connection.GetEffectiveCredential(false, "Single"), "", "", first.ID);
+            AssertCredential(connection.GetEffectiveCredential(true, "Single"), "", "", first.ID);
+            Assert.Equal(PromptReasons.Forced, prompts[2].PromptReason);
+
+            connection.Name = "Cancel";
+            Assert.True(connection.GetEffectiveCredential(true, "Single").Canceled);
+
+            var dynamicCredential = Add<RoyalDynamicCredential>(store, folder, "Dynamic");
+            connection.AssignObject(dynamicCredential);
+            var unresolved = await connection.GetEffectiveCredential(false, "", true);
+            Assert.Equal((true, dynamicCredential.ID), (unresolved.Canceled, unresolved.CredentialID));
+            store.ResolveDynamicCredential += (s, e) => (e.ResolvedCredential, e.Cancel) = (new CredentialInfo("x", "", "", "", Guid.Empty), true);
+            Assert.True((await connection.GetEffectiveCredential(false, "", true)).Canceled);
+        }
+
         [Fact]
         public void J15_AssignsCredentialsAndListsWhereTheyAreUsed()
         {
@@ -144,5 +267,31 @@ namespace TaltaBex.Tests
             Assert.Equal("Dynamic Dyn Server " + dynamicCredential.ID,
                 resolver.ResolveDynamicCredentialTokens("$Name$ $DynamicCredential.Name$ $Target.Name$ $DynamicCredential.EffectiveID$", dynamicFolder, dynamicCredential, connection, null));
         }
-    }
+    
+        [Fact]
+        public void J18_KeepsCustomPropertiesAndImagesOnObjects()
+        {
+            var store = StoreTests.NewStore();
+            var connection = Add<RoyalRDSConnection>(store, store.CreateNewDallaRex(), "Server");
+            var date = new DateTime(2026, 12, 13, 8, 30, 0);
+            var types = new[] { "Address", "Email", "List", "Phone", "Placeholder", "String", "URL", "Protected" };
+            var properties = types.Select(t => new RoyalCustomProperty { Name = t + " field", Type = t, StringValue = t + " value" })
+                .Append(new RoyalCustomProperty { Name = "On call?", Type = "Boolean", BooleanValue = true })
+                .Append(new RoyalCustomProperty { Name = "Since", Type = "Date", DateValue = date }).ToList();
+            connection.CustomPropertiesList = properties;
+            connection.SetCustomImage(new RoyalCustomImage("icon16", 16));
+
+            Assert.Equal(RoyalBase.EncodeCustomPropertiesList(properties), connection.CustomProperties);
+            Assert.Equal(properties.Select(p => (p.Name, p.Type, p.StringValue)), connection.CustomPropertiesList.Select(p => (p.Name, p.Type, p.StringValue)));
+            Assert.Equal("", RoyalBase.EncodeCustomPropertiesList(new List<RoyalCustomProperty>()));
+            Assert.Equal(("icon16", "icon16"), (connection.GetCustomImage(16).ImageData, connection.CustomImage));
+            Assert.Null(connection.GetCustomImage(32));
+
+            var policies = new List<string>();
+            var resolved = "$CustomProperty.Addressfield$ $CustomProperty.Protectedfield$ $CustomProperty.Oncall$ $CustomProperty.Since$ $CustomProperty.Missing$"
+                .ResolveTokens(connection, null, beforeResolveTokenCallback: (s, e) => policies.Add(e.TokenData.PolicyName));
+            Assert.Equal("Address value Protected value Yes " + date + " $CustomProperty.Missing$", resolved);
+            Assert.Equal(new[] { "", "DoNotAllowRevealPasswords", "", "" }, policies);
+        }
+}
 }
