@@ -141,6 +141,7 @@ namespace TaltaBex.Tests
             var document = store.CreateNewDallaRex();
             var folder = Add<RoyalFolder>(store, document, "Folder");
             var credential = Add<RoyalCredential>(store, folder, "Admin");
+            credential.UserName = "admin";
             var connection = Add<RoyalRDSConnection>(store, folder, "Server");
             var commandTask = Add<RoyalCommandTask>(store, folder, "Command");
             var keySequence = Add<RoyalKeySequenceTask>(store, folder, "Keys");
@@ -154,10 +155,10 @@ namespace TaltaBex.Tests
                 Assert.True(target.CanAssignObject(credential), target.ObjectType);
                 Assert.False(target.CanAssignObject(commandTask), target.ObjectType);
                 Assert.True(target.AssignObject(credential), target.ObjectType);
+                Assert.Equal(target == bastion ? "" : "admin", target.EffectiveUsername);
             }
 
             Assert.Equal(new RoyalBase[] { connection, commandTask, keySequence, rdsGateway, secureGateway, endpoint }, credential.GetAssignedObjectList());
-            Assert.Equal("", connection.EffectiveUsername);
 
             connection.PreConnectTaskMode = (int)TaskUsageMode.AssignedByID;
             connection.PreConnectTaskId = commandTask.ID;
@@ -176,57 +177,31 @@ namespace TaltaBex.Tests
             Assert.Equal("Keys", connection.EffectiveKeySequenceTaskName);
             Assert.Equal("Secure Gateway", connection.EffectiveSecureGatewayName);
         }
-    
-        private class Localizer : IReplacementTokenLocalizer
-        {
-            public string Localize(string stringToLocalize) => "L:" + stringToLocalize;
-        }
-
-        private class Images : IReplacementTokenImageAccessor
-        {
-            private class Image : IReplacementTokenImage
-            {
-                public string Name;
-            }
-
-            public IReplacementTokenImage UserImage { get; } = new Image { Name = "user" };
-            public IReplacementTokenImage PasswordImage { get; } = new Image { Name = "password" };
-            public IReplacementTokenImage GetImageForRoyalObjectType(Type royalObjectType) => new Image { Name = royalObjectType.Name };
-        }
-
-        private static IEnumerable<IReplacementToken> Flatten(IEnumerable<IReplacementToken> tokens) => tokens.SelectMany(t => new[] { t }.Concat(Flatten(t.Children)));
 
         [Fact]
-        public void J17_BuildsTheTokenTreeOverALiveStore()
+        public void AssignmentIsRefusedForTemplatesAdHocObjectsAndLooseCredentials()
         {
             var store = StoreTests.NewStore();
-            store.Options.CustomFieldName2 = "Cost centre";
-            var template = Add<RoyalRDSConnection>(store, store.DefaultSettingsFolder, "Default RDP");
-            var builder = new RoyalReplacementTokenTreeBuilder(new RoyalReplacementTokenFactory(), new Localizer(), new Images());
+            var folder = Add<RoyalFolder>(store, store.CreateNewDallaRex(), "Folder");
+            var credential = Add<RoyalCredential>(store, folder, "Admin");
+            var template = Add<RoyalCredential>(store, folder, "Template");
+            template.SpecialUsage = ObjectSpecialUsages.DefaultSetting;
+            var loose = (RoyalCredential)store.CreateNewRoyalObjectByName(RoyalCredential.ObjectTypeName);
+            var connection = Add<RoyalRDSConnection>(store, folder, "Server");
+            var templateConnection = Add<RoyalRDSConnection>(store, folder, "Template connection");
+            templateConnection.SpecialUsage = ObjectSpecialUsages.DefaultSetting;
 
-            var tokens = builder.GetReplacementTokens(store).ToList();
-            var all = Flatten(tokens).ToList();
-            Assert.Equal("L:URI (Host or URL)", tokens[0].DisplayName);
-            Assert.Equal("$URI$", tokens[0].Token);
-            Assert.Contains(all, t => t.Token == "$EffectiveUsername$" && t.Image == new Images().UserImage || t.Token == "$EffectivePassword$");
-            var customFields = tokens.Single(t => t.DisplayName == "L:Custom Fields");
-            Assert.Contains(customFields.Children, t => t.DisplayName == "L:Cost centre" && t.Token == "$CustomField2$");
-            Assert.Contains(customFields.Children, t => t.DisplayName == "L:L:Custom Field 3" && t.Token == "$CustomField3$");
-            var rdp = tokens.Last();
-            Assert.Equal("L:" + template.ObjectTypeShort, rdp.DisplayName);
-            Assert.Contains(Flatten(rdp.Children), t => t.Token == "$RDPPort$");
-            Assert.True(tokens.Count(t => t.IsSeparator) >= 3);
+            Assert.False(connection.AssignObject(template));
+            Assert.False(connection.CanAssignObject(loose));
+            Assert.False(templateConnection.CanAssignObject(credential));
+            connection.IsAdHoc = true;
+            Assert.False(connection.AssignObject(credential));
+            Assert.Equal(0, connection.CredentialMode);
 
-            var dynamicTokens = Flatten(builder.GetReplacementTokensForDynamicFolder(store, true)).ToList();
-            Assert.Equal("$DynamicCredential.EffectiveID$", dynamicTokens[0].Token);
-            Assert.Contains(dynamicTokens, t => t.Token == "$Target.RDPPort$");
-            var keyTokens = builder.GetReplacementTokensForKeySequenceTask(store).ToList();
-            Assert.Equal("{WAIT:5000}", keyTokens[0].Token);
-            var credential = Add<RoyalCredential>(store, store.CreateNewDallaRex(), "Admin");
-            var autoFill = Flatten(builder.GetReplacementTokensForCredentialAutoFill(credential)).ToList();
-            Assert.Contains(autoFill, t => t.Token == "$this.UserName$");
-            Assert.Contains(autoFill, t => t.Token == "$this.CustomProperty.AlphanumericTitleWithoutSpaces$");
-            Assert.Contains(Flatten(builder.GetBasicReplacementTokens(store)), t => t.Token == "$Clipboard$");
+            // Templates that name the credential are listed too; ad hoc objects are not.
+            templateConnection.CredentialMode = connection.CredentialMode = 4;
+            templateConnection.CredentialName = connection.CredentialName = "Admin";
+            Assert.Equal(new[] { templateConnection }, credential.GetAssignedObjectList());
         }
 
         private class Clipboard : IClipboardService
@@ -267,7 +242,60 @@ namespace TaltaBex.Tests
             Assert.Equal("Dynamic Dyn Server " + dynamicCredential.ID,
                 resolver.ResolveDynamicCredentialTokens("$Name$ $DynamicCredential.Name$ $Target.Name$ $DynamicCredential.EffectiveID$", dynamicFolder, dynamicCredential, connection, null));
         }
-    
+
+        private class Localizer : IReplacementTokenLocalizer
+        {
+            public string Localize(string stringToLocalize) => "L:" + stringToLocalize;
+        }
+
+        private class Images : IReplacementTokenImageAccessor
+        {
+            private class Image : IReplacementTokenImage
+            {
+            }
+
+            public IReplacementTokenImage UserImage { get; } = new Image();
+            public IReplacementTokenImage PasswordImage { get; } = new Image();
+            public IReplacementTokenImage GetImageForRoyalObjectType(Type royalObjectType) => new Image();
+        }
+
+        private static IEnumerable<IReplacementToken> Flatten(IEnumerable<IReplacementToken> tokens) => tokens.SelectMany(t => new[] { t }.Concat(Flatten(t.Children)));
+
+        [Fact]
+        public void J17_BuildsTheTokenTreeOverALiveStore()
+        {
+            var store = StoreTests.NewStore();
+            store.Options.CustomFieldName2 = "Cost centre";
+            var template = Add<RoyalRDSConnection>(store, store.DefaultSettingsFolder, "Default RDP");
+            var images = new Images();
+            var builder = new RoyalReplacementTokenTreeBuilder(new RoyalReplacementTokenFactory(), new Localizer(), images);
+
+            var tokens = builder.GetReplacementTokens(store).ToList();
+            var all = Flatten(tokens).ToList();
+            Assert.Equal("L:URI (Host or URL)", tokens[0].DisplayName);
+            Assert.Equal("$URI$", tokens[0].Token);
+            Assert.Contains(all, t => t.Token == "$EffectiveUsername$" && t.Image == images.UserImage);
+            Assert.Contains(all, t => t.Token == "$EffectivePassword$" && t.Image == images.PasswordImage);
+            var customFields = tokens.Single(t => t.DisplayName == "L:Custom Fields");
+            Assert.Contains(customFields.Children, t => t.DisplayName == "L:Cost centre" && t.Token == "$CustomField2$");
+            Assert.Contains(customFields.Children, t => t.DisplayName == "L:L:Custom Field 3" && t.Token == "$CustomField3$");
+            var rdp = tokens.Last();
+            Assert.Equal("L:" + template.ObjectTypeShort, rdp.DisplayName);
+            Assert.Contains(Flatten(rdp.Children), t => t.Token == "$RDPPort$");
+            Assert.True(tokens.Count(t => t.IsSeparator) >= 3);
+
+            var dynamicTokens = Flatten(builder.GetReplacementTokensForDynamicFolder(store, true)).ToList();
+            Assert.Equal("$DynamicCredential.EffectiveID$", dynamicTokens[0].Token);
+            Assert.Contains(dynamicTokens, t => t.Token == "$Target.RDPPort$");
+            var keyTokens = builder.GetReplacementTokensForKeySequenceTask(store).ToList();
+            Assert.Equal("{WAIT:5000}", keyTokens[0].Token);
+            var credential = Add<RoyalCredential>(store, store.CreateNewDallaRex(), "Admin");
+            var autoFill = Flatten(builder.GetReplacementTokensForCredentialAutoFill(credential)).ToList();
+            Assert.Contains(autoFill, t => t.Token == "$this.UserName$");
+            Assert.Contains(autoFill, t => t.Token == "$this.CustomProperty.AlphanumericTitleWithoutSpaces$");
+            Assert.Contains(Flatten(builder.GetBasicReplacementTokens(store)), t => t.Token == "$Clipboard$");
+        }
+
         [Fact]
         public void J18_KeepsCustomPropertiesAndImagesOnObjects()
         {
@@ -293,5 +321,5 @@ namespace TaltaBex.Tests
             Assert.Equal("Address value Protected value Yes " + date + " $CustomProperty.Missing$", resolved);
             Assert.Equal(new[] { "", "DoNotAllowRevealPasswords", "", "" }, policies);
         }
-}
+    }
 }
