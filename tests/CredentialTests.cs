@@ -297,7 +297,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J18_KeepsCustomPropertiesAndImagesOnObjects()
+        public void J18_KeepsCustomPropertiesAndImagesOnObjectsThroughSaveAndOpen()
         {
             var store = StoreTests.NewStore();
             var connection = Add<RoyalRDSConnection>(store, store.CreateNewDallaRex(), "Server");
@@ -314,6 +314,16 @@ namespace TaltaBex.Tests
             Assert.Equal("", RoyalBase.EncodeCustomPropertiesList(new List<RoyalCustomProperty>()));
             Assert.Equal(("icon16", "icon16"), (connection.GetCustomImage(16).ImageData, connection.CustomImage));
             Assert.Null(connection.GetCustomImage(32));
+
+            var fileName = Path.Combine(Directory.CreateTempSubdirectory("taltabex").FullName, "custom.rtsz");
+            store.Options.AutoBackupFile = false;
+            store.SaveDallaRex(connection.GetDocument(), fileName);
+            var newStore = StoreTests.NewStore();
+            newStore.OpenDallaRex(fileName);
+            Directory.Delete(Path.GetDirectoryName(fileName), true);
+            var opened = newStore.GetObjectByID(connection.ID);
+            Assert.Equal(connection.CustomProperties, opened.CustomProperties);
+            Assert.Equal("icon16", opened.GetCustomImage().ImageData);
 
             var policies = new List<string>();
             var resolved = "$CustomProperty.Addressfield$ $CustomProperty.Protectedfield$ $CustomProperty.Oncall$ $CustomProperty.Since$ $CustomProperty.Missing$"
