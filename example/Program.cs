@@ -2,8 +2,9 @@ using TaltaBex;
 
 // A caller's view: one store, a document with a folder, a credential and an RDP connection that
 // uses the credential, saved with a document password to the file named on the command line and
-// opened again in a new store; then the tree with paths, the connection's properties and the
-// decrypted password of its credential.
+// opened again in a new store; then the tree with paths, the connection's properties, the
+// decrypted password of its credential, the credential the connection resolves to and a command
+// line with its tokens resolved.
 if (args.Length != 1)
 {
     Console.Error.WriteLine("usage: dotnet run --project example -- <file.rtsz>");
@@ -49,4 +50,8 @@ foreach (var name in new[] { "URI", "CredentialMode", "CredentialId", "PositionN
 }
 
 Console.WriteLine($"Password = {((RoyalCredential)newStore.GetObjectByID(openedConnection.CredentialId)).Password}");
+
+var effective = openedConnection.GetEffectiveCredential();
+Console.WriteLine($"Effective credential: {effective.Username} ({newStore.GetObjectByID(effective.CredentialID)?.Name})");
+Console.WriteLine(newStore.ReplacementTokenResolver.ResolveTokens("mstsc /v:$URI$ /user:$EffectiveUsernameWithoutDomain$ /domain:$EffectiveUserdomain$", openedConnection));
 return 0;
