@@ -2,8 +2,8 @@ namespace TaltaBex
 {
 	public enum KeySequenceUsageMode
 	{
-		Assigned,
 		AssignedByID,
-		AssignedByName
+		AssignedByName,
+		Assigned
 	}
 }

@@ -760,9 +760,9 @@ namespace TaltaBex
 
 		/// <summary>
 		/// Resolves a non-password value in this order: parsed cache, then the raw string in the
-		/// key/value store, then the platform-specific default. If the property's inherit flag is
-		/// set and the object has a parent, the parent's value replaces whatever was found. The
-		/// result is cached under the property name either way.
+		/// key/value store, then the platform-specific default. Only that own value is cached under
+		/// the property name; if the property's inherit flag is set and the object has a parent,
+		/// the parent's value is returned in its place.
 		/// </summary>
 		private object GetValueInCacheOrKVStoreOrDefault(RoyalPropertyBase property)
 		{
@@ -779,6 +779,10 @@ namespace TaltaBex
 				{
 					result = property.GetDefaultValue(this.Store?.Platform ?? Platforms.Undefined);
 				}
+
+				// The Set, Add, Remove and Reinitialize paths drop the entry by name so the next
+				// read rebuilds it.
+				this.CachedProperties[property.Name] = result;
 			}
 
 			// The inherit check runs after the cache lookup on purpose, so an inherited value
@@ -798,10 +802,6 @@ namespace TaltaBex
 					}
 				}
 			}
-			
-			// The cached entry may hold a parent's value; the Set, Add, Remove and Reinitialize
-			// paths drop the entry by name so the next read rebuilds it.
-			this.CachedProperties[property.Name] = result;
 
 			return result;
 		}

@@ -23,7 +23,7 @@ namespace TaltaBex
 
         /// <summary>
         /// Takes the object (with its children) from its parent, which raises the deleted event,
-        /// and puts it into the target folder after or before the anchor (back into its old place if
+        /// and puts it into the target folder after or before the anchor (back into its old place, with the added event, if
         /// the licence check refuses); the cache entries stay.
         /// Into another document the objects get new IDs, the old ones go to the source
         /// document's deleted-object history, and with fixReferenceIds the references to them in
@@ -46,8 +46,10 @@ namespace TaltaBex
             }
             catch
             {
-                // A move refused by the licence check puts the object back in its slot.
+                // A move refused by the licence check puts the object back in its slot and raises
+                // the added event, so the host sees it again after the deleted event.
                 sourceFolder.AddInternal(true, royalObject, positionNr - 1, false);
+                RaiseObjectAdded(new RoyalEventArgs(royalObject));
                 throw;
             }
 

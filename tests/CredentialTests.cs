@@ -179,6 +179,21 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
+        public void AKeySequenceAssignedByIDInTheDefaultModeIsResolved()
+        {
+            var store = StoreTests.NewStore();
+            var folder = Add<RoyalFolder>(store, store.CreateNewDallaRex(), "Folder");
+            var keySequence = Add<RoyalKeySequenceTask>(store, folder, "Keys");
+            var connection = Add<RoyalRDSConnection>(store, folder, "Server");
+
+            connection.KeySequenceEnabled = true;
+            connection.KeySequenceId = keySequence.ID;
+
+            Assert.Equal("Keys", connection.EffectiveKeySequenceTaskName);
+            Assert.Equal(new RoyalBase[] { connection }, keySequence.GetAssignedObjectList());
+        }
+
+        [Fact]
         public void AssignmentIsRefusedForTemplatesAdHocObjectsAndLooseCredentials()
         {
             var store = StoreTests.NewStore();

@@ -78,6 +78,29 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
+        public void AMoveRefusedByTheLicenceCheckRaisesAddedAfterDeleted()
+        {
+            var store = NewStore();
+            var document = store.CreateNewDallaRex();
+            var a = Add<RoyalFolder>(store, document, RoyalFolder.ObjectTypeName, "A");
+            var b = Add<RoyalFolder>(store, document, RoyalFolder.ObjectTypeName, "B");
+            var x = Add<RoyalCredential>(store, a, RoyalCredential.ObjectTypeName, "x");
+            var y = Add<RoyalCredential>(store, a, RoyalCredential.ObjectTypeName, "y");
+            var events = new List<string>();
+            store.ObjectDeleted += (s, e) => events.Add("deleted " + e.RoyalObject.Name);
+            store.ObjectAdded += (s, e) => events.Add("added " + e.RoyalObject.Name + " to " + e.RoyalObject.GetParent().Name);
+            store.LicenseCheck += (s, e) => e.Cancel = e.RoyalObject.ParentID == b.ID;
+
+            foreach (var royalObject in new RoyalBase[] { x, y })
+            {
+                Assert.Throws<Exception>(() => store.MoveTo(new[] { royalObject }, b));
+            }
+
+            Assert.Equal(new[] { "deleted x", "added x to A", "deleted y", "added y to A" }, events);
+            Assert.Equal(new[] { "x", "y" }, Names(a));
+        }
+
+        [Fact]
         public void MoveToAnotherDocumentGivesNewIDsRecordsOldOnesAndFixesReferences()
         {
             var store = NewStore();

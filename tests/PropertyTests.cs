@@ -38,6 +38,21 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
+        public void TurningOffFromParentGivesTheOwnValueAgain()
+        {
+            var store = StoreTests.NewStore();
+            var folder = StoreTests.Add<RoyalFolder>(store, store.CreateNewDallaRex(), RoyalFolder.ObjectTypeName, "Folder");
+            var connection = StoreTests.Add<RoyalRDSConnection>(store, folder, RoyalRDSConnection.ObjectTypeName, "Server");
+            folder.Notes = "rack 5";
+            connection.Notes = "own notes";
+
+            connection.NotesFromParent = true;
+            Assert.Equal("rack 5", connection.Notes);
+            connection.NotesFromParent = false;
+            Assert.Equal("own notes", connection.Notes);
+        }
+
+        [Fact]
         public void PlatformPicksTheDefault()
         {
             var store = StoreTests.NewStore();
