@@ -432,6 +432,11 @@ namespace TaltaBex
                     case XmlNodeType.Element:
                         {
                             localName = reader.Name;
+                            // An empty element is a value saved as "": it has no Text node.
+                            if (reader.IsEmptyElement && !IsRemovedSecurityProperty(localName))
+                            {
+                                m_tempContent.Add(new DocumentKeyValuePair() { Key = localName, Value = string.Empty });
+                            }
                             break;
                         }
                     case XmlNodeType.Text:

@@ -110,8 +110,9 @@ namespace TaltaBex
         /// Opens a document file in any of the three formats (secure container, RTSZDocument XML,
         /// NewDataSet XML) through the file operations provider. A password protected document
         /// needs the password, or a DocumentLoading handler that proves one with e.VerifyPassword;
-        /// a wrong one throws DallaRexPasswordMismatchException. Returns null when a handler
-        /// cancels.
+        /// a wrong one throws DallaRexPasswordMismatchException; a document without a password
+        /// hash opens with the empty password. An application document takes the place of the
+        /// store's. Returns null when a handler cancels.
         /// </summary>
         public DallaRex OpenDallaRex(string fileName, string password = "")
         {
@@ -138,7 +139,7 @@ namespace TaltaBex
             var document = objects.FirstOrDefault().Object as DallaRex ?? throw new InvalidDataException("The file holds no document.");
             document.IsLoading = true;
             document.FileName = fileName;
-            document.Password = document.PasswordOld = e.SelectedPassword;
+            document.Password = document.PasswordOld = string.IsNullOrEmpty(document.PasswordHash) ? string.Empty : e.SelectedPassword;
             document.EncryptionMode = e.DocumentEncryptionMode;
             RaiseProgress(document, ProgressTypes.Load, ProgressStates.Show, objects.Count, 0);
             RoyalObjectCacheAdd(document);
@@ -172,6 +173,11 @@ namespace TaltaBex
                 AddChildren(document, objects[0].FileID);
                 AddChildren(document, Guid.Empty);
                 document.PlaceOrphansInFosterFolders();
+                // The file's references to its objects that were given a new ID follow them.
+                foreach (var renamed in objects.Where(o => o.FileID != o.Object.ID))
+                {
+                    FixObjectsAfterMove(objects.Select(o => o.Object), renamed.FileID, renamed.Object.ID);
+                }
 
                 if (!string.IsNullOrEmpty(document.PasswordHash) && !document.VerifyPassword(document.Password))
                 {
@@ -198,6 +204,18 @@ namespace TaltaBex
 
                 // The trashcan only after the children are in place, so a saved one is found.
                 document.InitTrashcan();
+
+                if (document.IsApplicationDocument)
+                {
+                    // Found as the constructor creates them; the ad hoc folder, which is never
+                    // saved, moves over from the fresh application document, which closes.
+                    var topObjects = document.GetRoyalObject<RoyalBase>().Where(o => o.ParentID == document.ID).ToList();
+                    (Options, DefaultSettingsFolder) = (topObjects.OfType<RoyalApplicationSetting>().First(),
+                        topObjects.OfType<RoyalFolder>().First(f => f.Name == RoyalFolder.DEFAULT_FOLDER_NAME_DEFAULTSETTINGS));
+                    MoveToForMerge(AdHocFolder, document, Guid.Empty, Guid.Empty);
+                    CloseDallaRex(ApplicationDocument);
+                    ApplicationDocument = document;
+                }
             }
             catch (Exception)
             {
@@ -205,7 +223,7 @@ namespace TaltaBex
                 throw;
             }
 
-            DallaRexs.Add(document);
+            DallaRexs.Insert(document.IsApplicationDocument ? 0 : DallaRexs.Count, document);
             document.IsLoading = false;
             document.UpdateSavedToDiskStatus();
             RaiseProgress(document, ProgressTypes.Load, ProgressStates.Hide, objects.Count, objects.Count);
@@ -263,7 +281,8 @@ namespace TaltaBex
                         continue;
                     }
 
-                    // FixObjectId: the object keeps the new ID it was created with.
+                    // FixObjectId: the object keeps the new ID it was created with (its FileID
+                    // tells OpenDallaRex which references to fix).
                     newID = true;
                 }
 

@@ -72,11 +72,15 @@ namespace TaltaBex
         /// </summary>
         public List<DallaRex> DallaRexs { get; } = new List<DallaRex>();
 
-        public DallaRex ApplicationDocument { get; }
+        /// <summary>
+        /// The application document and its objects; an opened application document takes their
+        /// place (OpenDallaRex).
+        /// </summary>
+        public DallaRex ApplicationDocument { get; private set; }
 
-        public RoyalApplicationSetting Options { get; }
+        public RoyalApplicationSetting Options { get; private set; }
 
-        public RoyalFolder DefaultSettingsFolder { get; }
+        public RoyalFolder DefaultSettingsFolder { get; private set; }
 
         public RoyalFolder AdHocFolder { get; }
 

@@ -25,6 +25,7 @@ namespace TaltaBex.Tests
             var credential = StoreTests.Add<RoyalCredential>(store, subFolder, RoyalCredential.ObjectTypeName, "Web admin");
             credential.UserName = @"CORP\web";
             credential.Password = "p@ss";
+            credential.MfaTemplate = "";
             var connection = StoreTests.Add<RoyalRDSConnection>(store, subFolder, RoyalRDSConnection.ObjectTypeName, "Web01");
             connection.URI = "web01.corp.example";
             connection.AssignObject(credential);
@@ -184,7 +185,7 @@ namespace TaltaBex.Tests
                 var loaded = newStore.GetObjectByID(royalObject.ID, ObjectScopes.IncludeTrashcan);
                 Assert.Equal(royalObject.GetPath("/"), loaded.GetPath("/"));
                 Assert.Equal(royalObject.PositionNr, loaded.PositionNr);
-                foreach (var key in royalObject.KeyValueStoreGetKeys().Where(k => royalObject.KeyValueStoreGet(k) != ""))
+                foreach (var key in royalObject.KeyValueStoreGetKeys())
                 {
                     Assert.Equal(royalObject.KeyValueStoreGet(key), loaded.KeyValueStoreGet(key));
                 }
@@ -192,6 +193,7 @@ namespace TaltaBex.Tests
 
             Assert.Equal(document.Trashcan.ID, Assert.Single(opened.GetChildren(false, ObjectScopes.IncludeTrashcan).OfType<RoyalTrash>()).ID);
             Assert.Equal("p@ss", ((RoyalCredential)newStore.GetObjectByName("Web admin")).Password);
+            Assert.Equal("", ((RoyalCredential)newStore.GetObjectByName("Web admin")).MfaTemplate);
             Assert.Equal("s3cret", ((RoyalCredential)newStore.GetObjectByName("Admin")).Password);
             Assert.Equal(password != "", opened.VerifyPassword(password));
             Assert.Equal(password == "", opened.ContainsSensitiveDataButNoEncryptionPassword());
@@ -266,6 +268,35 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
+        public void ADocumentWithoutAPasswordOpensWithTheEmptyPasswordWhateverIsGiven()
+        {
+            SaveNestedDocument(DocumentEncryptionModes.Xml, "");
+            var store = StoreTests.NewStore();
+
+            Assert.Equal("", store.OpenDallaRex(FileName(), "abc").Password);
+            Assert.Equal("p@ss", ((RoyalCredential)store.GetObjectByName("Web admin")).Password);
+        }
+
+        [Fact]
+        public void TheApplicationDocumentOpensInThePlaceOfTheStoresOwn()
+        {
+            var store = StoreTests.NewStore();
+            store.Options.AutoBackupGen = 7;
+            store.Options.CustomFieldName2 = "Cost centre";
+            store.SaveDallaRex(store.ApplicationDocument, FileName("application.rtsz"));
+
+            var newStore = StoreTests.NewStore();
+            var opened = newStore.OpenDallaRex(FileName("application.rtsz"));
+
+            Assert.Equal(new[] { opened }, newStore.DallaRexs);
+            Assert.Same(opened, newStore.ApplicationDocument);
+            Assert.Equal((7, "Cost centre"), (newStore.Options.AutoBackupGen, newStore.Options.CustomFieldName2));
+            Assert.Equal(new RoyalBase[] { newStore.Options, newStore.DefaultSettingsFolder },
+                new[] { store.Options.ID, store.DefaultSettingsFolder.ID }.Select(id => newStore.GetObjectByID(id)));
+            Assert.Same(opened, newStore.AdHocFolder.GetDocument());
+        }
+
+        [Fact]
         public void OpeningFailsForAMissingFileAnUnknownFormatAndUnansweredDuplicates()
         {
             var (store, document) = SaveNestedDocument(DocumentEncryptionModes.Xml, "");
@@ -297,6 +328,9 @@ namespace TaltaBex.Tests
             Assert.NotEqual(document.ID, copy.ID);
             Assert.Equal(document.GetChildren(true).Select(o => o.GetPath("/")), copy.GetChildren(true).Select(o => o.GetPath("/")));
             Assert.Empty(copy.GetChildren(true).Select(o => o.ID).Intersect(document.GetAllObjectIDs()));
+            // The copy's references point at its own objects.
+            var copyObjects = copy.GetChildren(true);
+            Assert.Equal(copyObjects.Single(o => o.Name == "Web admin").ID, copyObjects.OfType<RoyalRDSConnection>().Single().CredentialId);
         }
     }
 }
