@@ -222,8 +222,8 @@ namespace TaltaBex
     internal static class DallaRexHelper
     {
         /// <summary>
-        /// Shared static buffer reused by ProcessObjectElement and cleared after each object, so
-        /// parsing two documents at once on different threads would mix their pairs.
+        /// Shared static buffer reused by ProcessObjectElement and cleared before and after each
+        /// object, so parsing two documents at once on different threads would mix their pairs.
         /// </summary>
         private static List<DocumentKeyValuePair> m_tempContent = new List<DocumentKeyValuePair>();
 
@@ -420,12 +420,13 @@ namespace TaltaBex
             string localName = string.Empty;
 
             // Save the object type first to simplify parsing later
+            m_tempContent.Clear();
             m_tempContent.Add(new DocumentKeyValuePair() { Key = "RoyalObjectType", Value = reader.Name });
 
             bool end = false;
-            // The Read in the condition runs before end is tested, so one node after the end tag
-            // is consumed before the loop stops.
-            while (reader.Read() && !end)
+            // end is tested before the Read in the condition, so the reader stops on the object's
+            // end tag.
+            while (!end && reader.Read())
             {
                 switch (reader.NodeType)
                 {

@@ -268,6 +268,21 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
+        public void AnXmlFileWithoutWhitespaceOpensWholeAfterAFileThatBrokeOffMidObject()
+        {
+            var (_, document) = SaveNestedDocument(DocumentEncryptionModes.Xml, "");
+            var xml = System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(FileName()), @">\s+<", "><");
+            File.WriteAllText(FileName("broken.rtsz"), xml.Substring(0, xml.IndexOf("</Name>")));
+            File.WriteAllText(FileName(), xml);
+            var store = StoreTests.NewStore();
+
+            Assert.IsType<InvalidDataException>(Assert.ThrowsAny<Exception>(() => store.OpenDallaRex(FileName("broken.rtsz"))).InnerException);
+            var opened = store.OpenDallaRex(FileName());
+            Assert.Equal(document.GetChildren(true).Select(o => (o.ID, o.Name, o.GetType())), opened.GetChildren(true).Select(o => (o.ID, o.Name, o.GetType())));
+            Assert.Equal(document.Name, opened.Name);
+        }
+
+        [Fact]
         public void ADocumentWithoutAPasswordOpensWithTheEmptyPasswordWhateverIsGiven()
         {
             SaveNestedDocument(DocumentEncryptionModes.Xml, "");
