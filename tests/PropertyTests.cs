@@ -77,6 +77,12 @@ namespace TaltaBex.Tests
             Assert.Equal(id, KeyValueStringConverter.StringToObject<Guid>(KeyValueStringConverter.ObjectToString(id, typeof(Guid))));
             Assert.Equal(date, KeyValueStringConverter.StringToObject<DateTime>(KeyValueStringConverter.ObjectToString(date, typeof(DateTime))));
             Assert.Equal(new[] { "a;b", "", "c" }, KeyValueStringConverter.DecodeStringToStringArray(KeyValueStringConverter.EncodeStringArrayToString(new[] { "a;b", "", "c" })));
+            Assert.Empty(KeyValueStringConverter.StringToObject<byte[]>(KeyValueStringConverter.ObjectToString(new byte[0], typeof(byte[]))));
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("sv-SE");
+            var stored = KeyValueStringConverter.ObjectToString(1.5f, typeof(float));
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+            Assert.Equal(1.5f, KeyValueStringConverter.StringToObject<float>(stored));
         }
 
         [Fact]

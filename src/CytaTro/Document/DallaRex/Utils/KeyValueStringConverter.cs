@@ -63,7 +63,7 @@ namespace CytaTro.Document.DallaRex.Utils
                 if (kvString == string.Empty)
                     return (short)0;
 
-                // short, int, long and float parse with the current culture, unlike double and
+                // short, int and long parse with the current culture, unlike float, double and
                 // decimal below, so group and decimal separators follow the machine's settings.
                 return short.Parse(TEMPORARY_FIX_ForSwedishCultureInfoBugInMonoFramework(kvString));
             }
@@ -95,7 +95,7 @@ namespace CytaTro.Document.DallaRex.Utils
                 if (kvString == string.Empty)
                     return 0.0F;
 
-                return float.Parse(TEMPORARY_FIX_ForSwedishCultureInfoBugInMonoFramework(kvString));
+                return float.Parse(TEMPORARY_FIX_ForSwedishCultureInfoBugInMonoFramework(kvString), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
             }
             else if (type == typeof(DateTime))
             {
@@ -204,9 +204,12 @@ namespace CytaTro.Document.DallaRex.Utils
         /// <returns>Decoded byte array.</returns>
         private static byte[] DecodeStringToByteArray(string s)
         {
+            if (s == string.Empty)
+                return new byte[0];
+
             // split the string
             string[] split = s.Split(';');
-            // An empty input gives one element, so "" decodes to a single zero byte, not an empty
+            // An empty input would give one element, so "" is handled above as an empty
             // array.
             byte[] result = new byte[split.Length];
 
@@ -242,17 +245,18 @@ namespace CytaTro.Document.DallaRex.Utils
             if (value == null)
                 return string.Empty;
 
-            // These types use the current culture's ToString; for float that can emit a comma
-            // decimal separator that another culture will misread.
+            // These types use the current culture's ToString; float is written with the
+            // invariant culture below so its decimal separator does not vary.
             if (type == typeof(bool) ||
                 type == typeof(string) ||
                 type == typeof(Guid) ||
                 type == typeof(short) ||
                 type == typeof(int) ||
                 type == typeof(long) ||
-                type == typeof(byte) ||
-                type == typeof(float))
+                type == typeof(byte))
                 return value.ToString();
+            else if (type == typeof(float))
+                return ((float)value).ToString(CultureInfo.InvariantCulture);
             else if (type == typeof(DateTime))
             {
                 DateTime dt = (DateTime)value;
