@@ -732,11 +732,11 @@ public class DallaRex : RoyalFolder
     }
 
     /// <summary>
-    /// Only the persisted string is cleared; an already built DeletedObjectIds set keeps its
-    /// entries and will write them back on the next sync.
+    /// Clears the persisted string and any already built DeletedObjectIds set.
     /// </summary>
     internal void ClearDeletedObjectIds()
     {
+        _deletedObjectIds?.Clear();
         DeletedObjectHistory = string.Empty;
     }
 
