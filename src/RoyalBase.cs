@@ -2566,9 +2566,9 @@ namespace TaltaBex
 							var cred = this.Store.GetObjectByID(eventArgs.SelectedCredential, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
 							if (cred != null)
 							{
-								// With several matches the chosen credential does not apply the
-								// domain-omit rule, unlike the zero- and one-match paths.
-								return ResolveDynamicCredentialInBackgroundIfNeeded(cred, false, resolveDynamicCredentials);
+								// With several matches the chosen credential applies the
+								// domain-omit rule, like the zero- and one-match paths.
+								return ResolveDynamicCredentialInBackgroundIfNeeded(cred, true, resolveDynamicCredentials);
 							}
 						}
 						else

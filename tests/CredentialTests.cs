@@ -97,8 +97,9 @@ namespace TaltaBex.Tests
             var folder = Add<RoyalFolder>(store, store.CreateNewDallaRex(), "Folder");
             var first = Add<RoyalCredential>(store, folder, "Shared");
             var second = Add<RoyalCredential>(store, folder, "Shared");
-            second.UserName = "second";
+            second.UserName = @"CORP\second";
             var connection = Add<RoyalRDSConnection>(store, folder, "Server");
+            connection.CredentialOmitDomain = true;
             connection.CredentialMode = 4;
             connection.CredentialName = "Shared";
             var prompts = new List<RoyalEventArgs>();
