@@ -83,9 +83,13 @@ namespace TaltaBex
             // any password whose hash matches.
             string encVal = GetFirstEncryptedValue(document);
             bool verified = false;
-            // Decryption is only tried when the stored hash already matches, so a wrong hash fails
-            // without a decrypt attempt.
+            // Decryption is tried when the stored hash matches, or when it does not match but there
+            // is an encrypted value and a password to test it against.
             if (document.PasswordHash == passwordHash)
+            {
+                verified = TryDecrypt(encVal, password);
+            }
+            else if (!string.IsNullOrWhiteSpace(encVal) && !string.IsNullOrEmpty(password))
             {
                 verified = TryDecrypt(encVal, password);
             }

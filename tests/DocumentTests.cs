@@ -268,6 +268,20 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
+        public void AStaleStoredPasswordHashIsRepairedByThePasswordThatDecryptsTheDocument()
+        {
+            var (store, document) = SaveNestedDocument(DocumentEncryptionModes.Xml, "pw");
+            document.PasswordHash = store.SecurityInterface.GetPasswordHash("old");
+            store.SaveDallaRex(document);
+
+            Assert.Throws<DallaRexPasswordMismatchException>(() => StoreTests.NewStore().OpenDallaRex(FileName(), "wrong"));
+            var newStore = StoreTests.NewStore();
+            var opened = newStore.OpenDallaRex(FileName(), "pw");
+            Assert.Equal(store.SecurityInterface.GetPasswordHash("pw"), opened.PasswordHash);
+            Assert.Equal("p@ss", ((RoyalCredential)newStore.GetObjectByName("Web admin")).Password);
+        }
+
+        [Fact]
         public void AnXmlFileWithoutWhitespaceOpensWholeAfterAFileThatBrokeOffMidObject()
         {
             var (_, document) = SaveNestedDocument(DocumentEncryptionModes.Xml, "");
