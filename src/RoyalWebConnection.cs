@@ -210,7 +210,7 @@ namespace TaltaBex
         /// </summary>
         internal static string[] GetAutoFillMappingsWithoutEmptyMappings(string[] mappings)
         {
-            return mappings.Where(m => !String.IsNullOrWhiteSpace(m)).ToArray();
+            return (mappings ?? new string[0]).Where(m => !String.IsNullOrWhiteSpace(m)).ToArray();
         } 
 
         #endregion

@@ -101,6 +101,9 @@ namespace TaltaBex.Tests
             Assert.Equal(new[] { "pass=$EffectivePassword$" }, web.GetAutoFillMappings(out var found, out var source, info));
             Assert.Equal((credential, web), (found, source));
             Assert.Equal(200, web.GetAutoFillDelay(info));
+            web.AutoFillMappingX = null;
+            Assert.Equal(new[] { "user=x" }, web.GetAutoFillMappings(out found, out source, info));
+            Assert.Equal(500, web.GetAutoFillDelay(info));
         }
 
         private sealed class FolderRetriever : RoyalObjectDashboardItemRetrieverBase
