@@ -200,25 +200,25 @@ namespace TaltaBex.Utils
                     // Explicit credentials, when given, always win over the object's own effective
                     // values. This holds for every Effective* case except EffectiveID.
                     newToken.PropertyValue = effectiveCredentials == null ? 
-                        contextObject.EffectiveUsername : 
+                        (contextObject?.EffectiveUsername ?? string.Empty) : 
                         effectiveCredentials.Username;
                     newToken.PolicyName = string.Empty;
                     break;
                 case "EffectiveUserdomain":
                     newToken.PropertyValue = effectiveCredentials == null ?
-                        CytaTro.Utils.StringExtensions.GetDomainFromString(contextObject.EffectiveUsername) :
+                        CytaTro.Utils.StringExtensions.GetDomainFromString(contextObject?.EffectiveUsername ?? string.Empty) :
                         CytaTro.Utils.StringExtensions.GetDomainFromString(effectiveCredentials.Username);
                     newToken.PolicyName = string.Empty;
                     break;
                 case "EffectiveUsernameWithoutDomain":
                     newToken.PropertyValue = effectiveCredentials == null ?
-                        CytaTro.Utils.StringExtensions.GetUsernameFromString(contextObject.EffectiveUsername) :
+                        CytaTro.Utils.StringExtensions.GetUsernameFromString(contextObject?.EffectiveUsername ?? string.Empty) :
                         CytaTro.Utils.StringExtensions.GetUsernameFromString(effectiveCredentials.Username);
                     newToken.PolicyName = string.Empty;
                     break;
                 case "EffectivePassword":
                     newToken.PropertyValue = effectiveCredentials == null ?
-                        contextObject.EffectivePassword :
+                        (contextObject?.EffectivePassword ?? string.Empty) :
                         effectiveCredentials.Password;
                     // Password and passphrase carry the reveal-password policy, so the
                     // BeforeResolveToken handlers can cancel them.
@@ -226,13 +226,13 @@ namespace TaltaBex.Utils
                     break;
                 case "EffectiveKeyFile":
                     newToken.PropertyValue = effectiveCredentials == null ?
-                        contextObject.EffectiveKeyFile :
+                        (contextObject?.EffectiveKeyFile ?? string.Empty) :
                         effectiveCredentials.Keyfile;
                     newToken.PolicyName = string.Empty;
                     break;
                 case "EffectivePassphrase":
                     newToken.PropertyValue = effectiveCredentials == null ?
-                        contextObject.EffectivePassphrase :
+                        (contextObject?.EffectivePassphrase ?? string.Empty) :
                         effectiveCredentials.Passphrase;
                     newToken.PolicyName = TokenResolver.POLICY_DO_NOT_ALLOW_REVEAL_PASSWORDS;
                     break;
