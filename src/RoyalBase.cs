@@ -795,7 +795,7 @@ namespace TaltaBex
 					var parent = GetParent();
 					if (parent != null)
 					{
-						//Use GetPropertyValue so we always get decrypted values (this fixes TSXMAC-2942 which is a bug
+						//Use GetPropertyValue so we always get decrypted values (this avoids a bug
 						// that causes the _Notes property value to be saved in plain text to the document in the event that 
 						// notes belonged to an address book and the store wasn't decrypted yet).
 						result = parent.GetPropertyValue(property);
@@ -857,7 +857,6 @@ namespace TaltaBex
 				// the decrypted value here, and when GetValueInCacheOrKVStoreOrDefault is called later, it'd return the
 				// value from the parent instead of the current object, because the KV store for the current object contains
 				// the encrypted value (instead of the decrypted one)
-				// This explicitly fixes TSXMAC-2942
 				isEqual = false;
 			}
 			//when a parent folder is set to "do not change" there, already modified descendants shouldn't revert back to the default value
