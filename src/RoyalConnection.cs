@@ -275,7 +275,7 @@ namespace TaltaBex
         private static readonly RoyalProperty<bool> _CredentialOmitDomain = new RoyalProperty<bool>("CredentialOmitDomain", false) { DefaultValue = false, Category = "Credentials", FriendlyName = "Omit Domain", SortOrder = 15, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public bool CredentialOmitDomain
         {
-            get { return (bool)GetPropertyValue<bool>(_CredentialOmitDomain); }
+            get { return GetPropertyValue<bool>(_CredentialOmitDomain); }
             set { SetPropertyValue(_CredentialOmitDomain, value); }
         }
 
@@ -287,35 +287,35 @@ namespace TaltaBex
         private static readonly RoyalProperty<bool> _DashboardUseAppSettings = new RoyalProperty<bool>("DashboardUseAppSettings", false) { DefaultValue = true, Category = "Dashboard", FriendlyName = "Use Application Default Setting", SortOrder = 5, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public bool DashboardUseAppSettings
         {
-            get { return (bool)GetPropertyValue<bool>(_DashboardUseAppSettings); }
+            get { return GetPropertyValue<bool>(_DashboardUseAppSettings); }
             set { SetPropertyValue(_DashboardUseAppSettings, value); }
         }
 
         private static readonly RoyalProperty<bool> _DashboardUseWebPageTemplate = new RoyalProperty<bool>("DashboardUseWebPageTemplate", false) { DefaultValue = false, Category = "Dashboard", FriendlyName = "Use Web Page Template", SortOrder = 6, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public bool DashboardUseWebPageTemplate
         {
-            get { return (bool)GetPropertyValue<bool>(_DashboardUseWebPageTemplate); }
+            get { return GetPropertyValue<bool>(_DashboardUseWebPageTemplate); }
             set { SetPropertyValue(_DashboardUseWebPageTemplate, value); }
         }
 
         private static readonly RoyalProperty<Guid> _DashboardWebPageTemplate = new RoyalProperty<Guid>("DashboardWebPageTemplate", false) { DefaultValue = Guid.Empty, Category = "Dashboard", FriendlyName = "Web Page Template", SortOrder = 7, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public Guid DashboardWebPageTemplate
         {
-            get { return (Guid)GetPropertyValue<Guid>(_DashboardWebPageTemplate); }
+            get { return GetPropertyValue<Guid>(_DashboardWebPageTemplate); }
             set { SetPropertyValue(_DashboardWebPageTemplate, value); }
         }
 
         private static readonly RoyalProperty<string> _URI = new RoyalProperty<string>("URI", false) { DefaultValue = string.Empty, Category = "General", FriendlyName = "URI", SortOrder = 100, IsCommonField = true, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public string URI
         {
-            get { return (string)GetPropertyValue<string>(_URI); }
+            get { return GetPropertyValue<string>(_URI); }
             set { SetPropertyValue(_URI, value); }
         }
 
         private static readonly RoyalProperty<bool> _IsConnectionTemplate = new RoyalProperty<bool>("IsConnectionTemplate", false) { DefaultValue = false, Category = "General", FriendlyName = "Connection Template", SortOrder = 195, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public bool IsConnectionTemplate
         {
-            get { return (bool)GetPropertyValue<bool>(_IsConnectionTemplate); }
+            get { return GetPropertyValue<bool>(_IsConnectionTemplate); }
             set { SetPropertyValue(_IsConnectionTemplate, value); }
         }
 
@@ -326,28 +326,28 @@ namespace TaltaBex
         private static readonly RoyalProperty<bool> _UseGlobalPlugInOSX = new RoyalProperty<bool>("UseGlobalPlugInOSX", false) { DefaultValue = true, Category = "Plugin for macOS", FriendlyName = "Use Application Default Setting", SortOrder = 105, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public bool UseGlobalPlugInOSX
         {
-            get { return (bool)GetPropertyValue<bool>(_UseGlobalPlugInOSX); }
+            get { return GetPropertyValue<bool>(_UseGlobalPlugInOSX); }
             set { SetPropertyValue(_UseGlobalPlugInOSX, value); }
         }
 
         private static readonly RoyalProperty<string> _PlugInOSX = new RoyalProperty<string>("PlugInOSX", false) { DefaultValue = string.Empty, Category = "Plugin for macOS", FriendlyName = "Plugin ID", SortOrder = 110, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public string PlugInOSX
         {
-            get { return (string)GetPropertyValue<string>(_PlugInOSX); }
+            get { return GetPropertyValue<string>(_PlugInOSX); }
             set { SetPropertyValue(_PlugInOSX, value); }
         }
 
         private static readonly RoyalProperty<bool> _UseGlobalPlugInWin = new RoyalProperty<bool>("UseGlobalPlugInWin", false) { DefaultValue = true, Category = "Plugin for Windows", FriendlyName = "Use Application Default Setting", SortOrder = 105, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public bool UseGlobalPlugInWin
         {
-            get { return (bool)GetPropertyValue<bool>(_UseGlobalPlugInWin); }
+            get { return GetPropertyValue<bool>(_UseGlobalPlugInWin); }
             set { SetPropertyValue(_UseGlobalPlugInWin, value); }
         }
 
         private static readonly RoyalProperty<string> _PlugInWin = new RoyalProperty<string>("PlugInWin", false) { DefaultValue = string.Empty, Category = "Plugin for Windows", FriendlyName = "Plugin ID", SortOrder = 110, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public string PlugInWin
         {
-            get { return (string)GetPropertyValue<string>(_PlugInWin); }
+            get { return GetPropertyValue<string>(_PlugInWin); }
             set { SetPropertyValue(_PlugInWin, value); }
         }
 
@@ -361,14 +361,14 @@ namespace TaltaBex
         private static readonly RoyalProperty<int> _DisplayMode = new RoyalProperty<int>("DisplayMode", false) { DefaultValue = 0, Category = "Window Mode", FriendlyName = "Window Mode", SortOrder = 10, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public int DisplayMode
         {
-            get { return (int)GetPropertyValue<int>(_DisplayMode); }
+            get { return GetPropertyValue<int>(_DisplayMode); }
             set { SetPropertyValue(_DisplayMode, value); }
         }
 
         private static readonly RoyalProperty<int> _ExternalScreenMode = new RoyalProperty<int>("ExternalScreenMode", false) { DefaultValue = 0, Category = "Window Mode", FriendlyName = "External Screen Mode", SortOrder = 20, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public int ExternalScreenMode
         {
-            get { return (int)GetPropertyValue<int>(_ExternalScreenMode); }
+            get { return GetPropertyValue<int>(_ExternalScreenMode); }
             set { SetPropertyValue(_ExternalScreenMode, value); }
         }
 
@@ -379,56 +379,56 @@ namespace TaltaBex
         private static readonly RoyalProperty<int> _ExternalScreen = new RoyalProperty<int>("ExternalScreen", false) { DefaultValue = 0, Category = "Window Mode", FriendlyName = "External Screen", SortOrder = 30, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = true };
         public int ExternalScreen
         {
-            get { return (int)GetPropertyValue<int>(_ExternalScreen); }
+            get { return GetPropertyValue<int>(_ExternalScreen); }
             set { SetPropertyValue(_ExternalScreen, value); }
         }
 
         private static readonly RoyalProperty<int> _ExternalScreenOSX = new RoyalProperty<int>("ExternalScreenOSX", false) { DefaultValue = 0, Category = "Window Mode", FriendlyName = "External Screen (macOS)", SortOrder = 35, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public int ExternalScreenOSX
         {
-            get { return (int)GetPropertyValue<int>(_ExternalScreenOSX); }
+            get { return GetPropertyValue<int>(_ExternalScreenOSX); }
             set { SetPropertyValue(_ExternalScreenOSX, value); }
         }
 
         private static readonly RoyalProperty<int> _ExternalPositionMode = new RoyalProperty<int>("ExternalPositionMode", false) { DefaultValue = 0, Category = "Window Mode", FriendlyName = "External Position Mode", SortOrder = 40, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public int ExternalPositionMode
         {
-            get { return (int)GetPropertyValue<int>(_ExternalPositionMode); }
+            get { return GetPropertyValue<int>(_ExternalPositionMode); }
             set { SetPropertyValue(_ExternalPositionMode, value); }
         }
 
         private static readonly RoyalProperty<int> _ExternalTop = new RoyalProperty<int>("ExternalTop", false) { DefaultValue = 0, Category = "Window Mode", FriendlyName = "External Window Top Position", SortOrder = 50, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = true };
         public int ExternalTop
         {
-            get { return (int)GetPropertyValue<int>(_ExternalTop); }
+            get { return GetPropertyValue<int>(_ExternalTop); }
             set { SetPropertyValue(_ExternalTop, value); }
         }
 
         private static readonly RoyalProperty<int> _ExternalLeft = new RoyalProperty<int>("ExternalLeft", false) { DefaultValue = 0, Category = "Window Mode", FriendlyName = "External Window Left Position", SortOrder = 60, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = true };
         public int ExternalLeft
         {
-            get { return (int)GetPropertyValue<int>(_ExternalLeft); }
+            get { return GetPropertyValue<int>(_ExternalLeft); }
             set { SetPropertyValue(_ExternalLeft, value); }
         }
 
         private static readonly RoyalProperty<int> _ExternalWidth = new RoyalProperty<int>("ExternalWidth", false) { DefaultValue = 0, Category = "Window Mode", FriendlyName = "External Window Width", SortOrder = 70, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = true };
         public int ExternalWidth
         {
-            get { return (int)GetPropertyValue<int>(_ExternalWidth); }
+            get { return GetPropertyValue<int>(_ExternalWidth); }
             set { SetPropertyValue(_ExternalWidth, value); }
         }
 
         private static readonly RoyalProperty<int> _ExternalHeight = new RoyalProperty<int>("ExternalHeight", false) { DefaultValue = 0, Category = "Window Mode", FriendlyName = "External Window Height", SortOrder = 80, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = true };
         public int ExternalHeight
         {
-            get { return (int)GetPropertyValue<int>(_ExternalHeight); }
+            get { return GetPropertyValue<int>(_ExternalHeight); }
             set { SetPropertyValue(_ExternalHeight, value); }
         }
 
         private static readonly RoyalProperty<int> _ExternalSizeMode = new RoyalProperty<int>("ExternalSizeMode", false) { DefaultValue = 0, Category = "Window Mode", FriendlyName = "External Window Size Mode", SortOrder = 90, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public int ExternalSizeMode
         {
-            get { return (int)GetPropertyValue<int>(_ExternalSizeMode); }
+            get { return GetPropertyValue<int>(_ExternalSizeMode); }
             set { SetPropertyValue(_ExternalSizeMode, value); }
         }
 
@@ -439,21 +439,21 @@ namespace TaltaBex
         private static readonly RoyalProperty<int> _ExternalPreviousWindowState = new RoyalProperty<int>("ExternalPreviousWindowState", false) { DefaultValue = 0, Category = "Window Mode", FriendlyName = "Previous Window State", SortOrder = 100, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = true, IsMessageProperty = false, SkipIsModifiedCheck = true };
         public int ExternalPreviousWindowState
         {
-            get { return (int)GetPropertyValue<int>(_ExternalPreviousWindowState); }
+            get { return GetPropertyValue<int>(_ExternalPreviousWindowState); }
             set { SetPropertyValue(_ExternalPreviousWindowState, value); }
         }
 
         private static readonly RoyalProperty<bool> _MinimizeMainWindow = new RoyalProperty<bool>("MinimizeMainWindow", false) { DefaultValue = false, Category = "Window Mode", FriendlyName = "Minimize Main Window", SortOrder = 110, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public bool MinimizeMainWindow
         {
-            get { return (bool)GetPropertyValue<bool>(_MinimizeMainWindow); }
+            get { return GetPropertyValue<bool>(_MinimizeMainWindow); }
             set { SetPropertyValue(_MinimizeMainWindow, value); }
         }
 
         private static readonly RoyalProperty<bool> _FixedSize = new RoyalProperty<bool>("FixedSize", false) { DefaultValue = false, Category = "Window Mode", FriendlyName = "Fixed Size", SortOrder = 120, IsCommonField = false, IsIdReferenceField = false, IsHiddenProperty = false, IsMessageProperty = false, SkipIsModifiedCheck = false };
         public bool FixedSize
         {
-            get { return (bool)GetPropertyValue<bool>(_FixedSize); }
+            get { return GetPropertyValue<bool>(_FixedSize); }
             set { SetPropertyValue(_FixedSize, value); }
         }
 
