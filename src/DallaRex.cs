@@ -369,7 +369,7 @@ public class DallaRex : RoyalFolder
             {
                 // Mode 0 uses the legacy security interface; every other mode, including 2, uses
                 // the current one.
-                case 0:
+                case DocumentEncryptionModes.Legacy:
                     return Store.SecurityInterfaceLegacy;
                 default:
                     return Store.SecurityInterface;
@@ -440,7 +440,7 @@ public class DallaRex : RoyalFolder
 
         // Leaving mode 2 first requires the store signature to verify; a failed check throws
         // before any value is rewritten.
-        if (oldEncryptionMode == 2)
+        if (oldEncryptionMode == DocumentEncryptionModes.Rtsz)
         {
             var check = Store.VerifySignature();
             if (check == false)
@@ -452,7 +452,7 @@ public class DallaRex : RoyalFolder
 
         // Mode 2 encrypts the whole file with the document password, so an empty password is
         // rejected up front, before any property is changed.
-        if (newEncryptionMode == 2 && string.IsNullOrEmpty(Password))
+        if (newEncryptionMode == DocumentEncryptionModes.Rtsz && string.IsNullOrEmpty(Password))
         {
             throw new RoyalSecurityException("Password must not be empty when using EncryptionMode 2 (rtsz, full encrypted).");
         }

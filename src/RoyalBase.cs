@@ -731,7 +731,7 @@ namespace TaltaBex
 		/// </summary>
 		private string GetPasswordPropertyValue(RoyalPropertyBase property)
 		{
-			if (this.GetDocument().EncryptionMode == 2 && !this.Store.VerifySignature())
+			if (this.GetDocument().EncryptionMode == DocumentEncryptionModes.Rtsz && !this.Store.VerifySignature())
 			{
 				throw new RoyalSecurityException();
 			}
