@@ -1691,8 +1691,7 @@ namespace TaltaBex
 		private System.Reflection.PropertyInfo GetPropertyInfo(string propertyName)
 		{
 			var type = this.GetType();
-			var info = System.Reflection.RuntimeReflectionExtensions.GetRuntimeProperty(type, propertyName);
-			return info;
+			return System.Reflection.RuntimeReflectionExtensions.GetRuntimeProperty(type, propertyName);
 		}
 
 		/// <summary>
@@ -2156,8 +2155,7 @@ namespace TaltaBex
 		/// </summary>
 		public CredentialInfo GetEffectiveCredential(bool forceCallback = false, string credentialSearchName = "")
 		{
-			var result = GetEffectiveCredential(forceCallback, credentialSearchName, false).Result;
-			return result;
+			return GetEffectiveCredential(forceCallback, credentialSearchName, false).Result;
 		}
 
 		/// <summary>
@@ -3559,8 +3557,7 @@ namespace TaltaBex
 		public object GetPropertyValueAsObject(string propertyName, bool isPasswordProperty)
 		{
 			var property = isPasswordProperty ? this.RegisteredPasswordProperties[propertyName] : this.RegisteredProperties[propertyName];
-			var val = this.GetPropertyValue(property);
-			return val;
+			return this.GetPropertyValue(property);
 		}
 
 		public RoyalCustomProperty[] CustomPropertiesAsArray

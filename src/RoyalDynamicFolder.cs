@@ -346,8 +346,7 @@ namespace TaltaBex {
 		/// </summary>
 		public bool PersistContentsAllowed {
 			get {
-				var b = Document.SaveOption == RoyalSaveOption.AlwaysOverwriteFileOnSave;
-				return b;
+				return Document.SaveOption == RoyalSaveOption.AlwaysOverwriteFileOnSave;
 			}
 		}
 		

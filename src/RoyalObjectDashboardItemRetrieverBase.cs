@@ -189,8 +189,7 @@ namespace TaltaBex
             try
             {
                 var displayRows = GetDisplayRows(ContextObject);
-                var retriever = new RoyalObjectDashboardItemRetrieverData(displayRows);
-                return retriever;
+                return new RoyalObjectDashboardItemRetrieverData(displayRows);
             }
             catch (Exception ex)
             {

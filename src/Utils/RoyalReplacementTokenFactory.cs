@@ -57,8 +57,7 @@ namespace TaltaBex.Utils {
         public IReplacementToken CreateToken(string displayName, string token, IReplacementTokenImage image, string tokenPrefix, string tokenSuffix, object userData, IEnumerable<IReplacementToken> children) {
             // Nulls become empty strings so the Token getter never sees null; an empty prefix or
             // suffix means no delimiter is added on that side.
-            var newToken = new RoyalReplacementToken(displayName ?? string.Empty, token ?? string.Empty, image, false, tokenPrefix ?? string.Empty, tokenSuffix ?? string.Empty, userData, children);
-            return newToken;
+            return new RoyalReplacementToken(displayName ?? string.Empty, token ?? string.Empty, image, false, tokenPrefix ?? string.Empty, tokenSuffix ?? string.Empty, userData, children);
         }
     }
 }
