@@ -17,7 +17,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public async Task J14_ResolvesEffectiveCredentialsOfEachKind()
+        public async Task ResolvesEffectiveCredentialsOfEachKind()
         {
             var store = StoreTests.NewStore();
             var top = Add<RoyalFolder>(store, store.CreateNewDallaRex(), "Top");
@@ -136,7 +136,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J15_AssignsCredentialsAndListsWhereTheyAreUsed()
+        public void AssignsCredentialsAndListsWhereTheyAreUsed()
         {
             var store = StoreTests.NewStore();
             var document = store.CreateNewDallaRex();
@@ -231,7 +231,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J16_ResolvesTokensOnLiveObjects()
+        public void ResolvesTokensOnLiveObjects()
         {
             var store = StoreTests.NewStore();
             var document = store.CreateNewDallaRex();
@@ -278,7 +278,7 @@ namespace TaltaBex.Tests
         private static IEnumerable<IReplacementToken> Flatten(IEnumerable<IReplacementToken> tokens) => tokens.SelectMany(t => new[] { t }.Concat(Flatten(t.Children)));
 
         [Fact]
-        public void J17_BuildsTheTokenTreeOverALiveStore()
+        public void BuildsTheTokenTreeOverALiveStore()
         {
             var store = StoreTests.NewStore();
             store.Options.CustomFieldName2 = "Cost centre";
@@ -313,7 +313,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J18_KeepsCustomPropertiesAndImagesOnObjectsThroughSaveAndOpen()
+        public void KeepsCustomPropertiesAndImagesOnObjectsThroughSaveAndOpen()
         {
             var store = StoreTests.NewStore();
             var connection = Add<RoyalRDSConnection>(store, store.CreateNewDallaRex(), "Server");

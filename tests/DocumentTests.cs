@@ -47,7 +47,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J6_PasswordsAreEncryptedWithTheDocumentPasswordAndReEncryptedOnChange()
+        public void PasswordsAreEncryptedWithTheDocumentPasswordAndReEncryptedOnChange()
         {
             var (_, document, credential) = NewDocument("pw");
             var stored = credential.KeyValueStoreGet("Password");
@@ -93,7 +93,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J7_LockdownTurnsFeaturesOnUntilItsPasswordIsGiven()
+        public void LockdownTurnsFeaturesOnUntilItsPasswordIsGiven()
         {
             var (store, document, _) = NewDocument();
             document.LockdownPasswordHash = document.SecurityInterface.GetPasswordHash("lock");
@@ -120,7 +120,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J8_FavoritesAndExpandedFoldersLiveInTheUserConfiguration()
+        public void FavoritesAndExpandedFoldersLiveInTheUserConfiguration()
         {
             var (store, document, credential) = NewDocument();
             var folder = StoreTests.Add<RoyalFolder>(store, document, RoyalFolder.ObjectTypeName, "Servers");
@@ -161,7 +161,7 @@ namespace TaltaBex.Tests
         [InlineData(DocumentEncryptionModes.Legacy, "")]
         [InlineData(DocumentEncryptionModes.Xml, "pw")]
         [InlineData(DocumentEncryptionModes.Rtsz, "pw")]
-        public void J5_ASavedDocumentOpensInANewStoreWithItsTreePropertiesAndPasswords(int encryptionMode, string password)
+        public void ASavedDocumentOpensInANewStoreWithItsTreePropertiesAndPasswords(int encryptionMode, string password)
         {
             var (store, document) = SaveNestedDocument(encryptionMode, password);
             Assert.False(document.IsModified());
@@ -234,7 +234,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J6_AProtectedDocumentOpensWithTheRightPasswordOrOneProvenByTheLoadingHandler()
+        public void AProtectedDocumentOpensWithTheRightPasswordOrOneProvenByTheLoadingHandler()
         {
             foreach (var mode in new[] { DocumentEncryptionModes.Rtsz, DocumentEncryptionModes.Xml })
             {

@@ -29,7 +29,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J9_MoveWithinADocumentKeepsIDsPlacesByAnchorAndRaisesEvents()
+        public void MoveWithinADocumentKeepsIDsPlacesByAnchorAndRaisesEvents()
         {
             var store = NewStore();
             var document = store.CreateNewDallaRex();
@@ -160,7 +160,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J10_TrashHoldsMovedObjectsAndRestoresThem()
+        public void TrashHoldsMovedObjectsAndRestoresThem()
         {
             var logger = new ListLogger();
             var store = new RoyalStore(new RoyalFileOperationsProviderDotNet(), logger);
@@ -240,7 +240,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J11_DuplicatesObjectsAndFoldersAndListsLinks()
+        public void DuplicatesObjectsAndFoldersAndListsLinks()
         {
             var store = NewStore();
             var document = store.CreateNewDallaRex();
@@ -268,7 +268,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J12_SortsByThreeCriteriaBothDirectionsAndSubfolders()
+        public void SortsByThreeCriteriaBothDirectionsAndSubfolders()
         {
             var store = NewStore();
             var document = store.CreateNewDallaRex();
@@ -292,7 +292,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J13_CopiesAllPropertiesAndForMergeMirrorsTheSource()
+        public void CopiesAllPropertiesAndForMergeMirrorsTheSource()
         {
             var store = NewStore();
             var document = store.CreateNewDallaRex();

@@ -8,7 +8,7 @@ namespace TaltaBex.Tests
     public class PropertyTests
     {
         [Fact]
-        public void J2_ReadsWritesInheritsTracksAndPreviewsProperties()
+        public void ReadsWritesInheritsTracksAndPreviewsProperties()
         {
             var store = StoreTests.NewStore();
             var document = store.CreateNewDallaRex();
@@ -64,7 +64,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J3_ConvertsValuesToAndFromTheirStoredStrings()
+        public void ConvertsValuesToAndFromTheirStoredStrings()
         {
             var sort = new RoyalStore.SortArgument { SortCriteria1 = RoyalStore.SortCriteria.Name, SortDirection1 = RoyalStore.SortDirection.Descending, ApplyToSubfolders = true };
             var id = Guid.NewGuid();
@@ -86,7 +86,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J4_ParsesKeySequences()
+        public void ParsesKeySequences()
         {
             var strokes = new RoyalKeyStrokeManager("ab{ENTER}{WAIT:500}cd\r\n").KeyStrokes;
 

@@ -16,7 +16,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J1_AddsEveryObjectTypeAndFindsAndWalksTheTree()
+        public void AddsEveryObjectTypeAndFindsAndWalksTheTree()
         {
             var store = NewStore();
             var document = store.CreateNewDallaRex("Doc");

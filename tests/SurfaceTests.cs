@@ -7,7 +7,7 @@ namespace TaltaBex.Tests
     public class SurfaceTests
     {
         [Fact]
-        public void J19_ConnectAndDisconnectSetTheStateAndRaiseTheStoreEvents()
+        public void ConnectAndDisconnectSetTheStateAndRaiseTheStoreEvents()
         {
             var store = NewStore();
             var connection = Add<RoyalRDSConnection>(store, store.CreateNewDallaRex(), RoyalRDSConnection.ObjectTypeName, "Server");
@@ -26,7 +26,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J20_BuildsCommandLinesParameterConfigsColoursAndAutoFill()
+        public void BuildsCommandLinesParameterConfigsColoursAndAutoFill()
         {
             var store = NewStore();
             store.Platform = Platforms.Windows;
@@ -113,7 +113,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J21_ListsRowsThroughFoldersAndARetriever()
+        public void ListsRowsThroughFoldersAndARetriever()
         {
             var store = NewStore();
             var document = store.CreateNewDallaRex("Doc");
@@ -194,7 +194,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J22_ApplicationSettingsKeepTheMRUGeneratorHiddenTypesTrustFieldNamesAndSort()
+        public void ApplicationSettingsKeepTheMRUGeneratorHiddenTypesTrustFieldNamesAndSort()
         {
             var options = NewStore().Options;
             options.AdHocMRU.Add("host1");
@@ -240,7 +240,7 @@ namespace TaltaBex.Tests
         }
 
         [Fact]
-        public void J23_ListsAndClearsDynamicFoldersAndFindsTheDocumentsOfAManagementEndpoint()
+        public void ListsAndClearsDynamicFoldersAndFindsTheDocumentsOfAManagementEndpoint()
         {
             var store = NewStore();
             var local = store.CreateNewDallaRex("Local");
