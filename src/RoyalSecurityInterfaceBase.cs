@@ -85,11 +85,7 @@ namespace TaltaBex
             bool verified = false;
             // Decryption is tried when the stored hash matches, or when it does not match but there
             // is an encrypted value and a password to test it against.
-            if (document.PasswordHash == passwordHash)
-            {
-                verified = TryDecrypt(encVal, password);
-            }
-            else if (!string.IsNullOrWhiteSpace(encVal) && !string.IsNullOrEmpty(password))
+            if (document.PasswordHash == passwordHash || (!string.IsNullOrWhiteSpace(encVal) && !string.IsNullOrEmpty(password)))
             {
                 verified = TryDecrypt(encVal, password);
             }
