@@ -77,6 +77,7 @@ namespace TaltaBex.Tests
             Assert.Equal(id, KeyValueStringConverter.StringToObject<Guid>(KeyValueStringConverter.ObjectToString(id, typeof(Guid))));
             Assert.Equal(date, KeyValueStringConverter.StringToObject<DateTime>(KeyValueStringConverter.ObjectToString(date, typeof(DateTime))));
             Assert.Equal(new[] { "a;b", "", "c" }, KeyValueStringConverter.DecodeStringToStringArray(KeyValueStringConverter.EncodeStringArrayToString(new[] { "a;b", "", "c" })));
+            Assert.Empty(KeyValueStringConverter.StringToObject<string[]>(KeyValueStringConverter.ObjectToString(new string[0], typeof(string[]))));
             Assert.Empty(KeyValueStringConverter.StringToObject<byte[]>(KeyValueStringConverter.ObjectToString(new byte[0], typeof(byte[]))));
             var culture = System.Globalization.CultureInfo.CurrentCulture;
             System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("sv-SE");

@@ -184,6 +184,10 @@ namespace CytaTro.Document.DallaRex.Utils
             // remove wrap around {}
             s = s.Substring(1, s.Length - 2);
 
+            // The encoder writes an empty array as "{}", so nothing between the braces is no element.
+            if (s.Length == 0)
+                return new string[0];
+
             // split the string
             string[] split = s.Split(new string[] { "};{" }, StringSplitOptions.None);
 
